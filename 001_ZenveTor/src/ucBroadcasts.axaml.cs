@@ -1,0 +1,36 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using GarbeTec.DAO;
+
+namespace ZenveTor;
+
+public partial class ucBroadcasts : UserControl
+{
+    public ucBroadcasts()
+    {
+        InitializeComponent();
+    }
+
+    public void LoadData()
+    {
+        // Skipped in the visual designer and before sign-in, so neither the designer preview nor a
+        // signed-out session loads anything.
+        if (!Avalonia.Controls.Design.IsDesignMode && HTTPUtils.booLoggedIn)
+        {
+        }
+    }
+
+    /// <summary>
+    /// Fires on every resize, including the first layout, so LoadData runs repeatedly.
+    /// </summary>
+    private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
+    {
+        LoadData();
+    }
+
+    private void btnRefresh_Click(object? sender, RoutedEventArgs e)
+    {
+        LoadData();
+    }
+}

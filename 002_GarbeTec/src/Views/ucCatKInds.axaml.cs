@@ -1,0 +1,28 @@
+using System.Collections.Generic;
+using System.Linq;
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Controls.Primitives;
+using Avalonia.Interactivity;
+using GarbeTec.DAO;
+using GarbeTec.Models;
+
+namespace GarbeTec.Views;
+
+public partial class ucCatKInds : UserControl
+{
+    public ucCatKInds()
+    {
+        InitializeComponent();
+    }
+
+    private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
+    {
+        // Designer previews skip the web request.
+        if (Design.IsDesignMode)
+            return;
+
+        // Fetches tariffs again on each resize, keeping only message type 1.
+        cmbTariffCat.ItemsSource = HTTPUtils.GetRequest<List<jsonTarif>>("tariffs", "").Where(x => x.msgtype.id == 1);
+    }
+}

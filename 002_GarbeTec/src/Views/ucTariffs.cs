@@ -1,0 +1,58 @@
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using System;
+using System.Collections.Generic;
+using System.Linq;
+
+namespace GarbeTec.Views;
+
+public partial class ucTariffs : UserControl
+{
+    public ucTariffs() => InitializeComponent(true);
+    public Window parentW { get; set; }
+
+    public void LoadData()
+    {
+        // Skipped in the designer so no web request runs there; when not signed in, the grid keeps
+        // its previous rows.
+        if (!Avalonia.Controls.Design.IsDesignMode)
+            if (DAO.HTTPUtils.booLoggedIn)
+                dgTariffs.ItemsSource = DAO.HTTPUtils.GetRequest<List<Models.jsonTarif>>("tariffs").Where(x => x.msgtype.id == 1);
+    }
+
+    /// <summary>
+    /// Every size change fetches the whole tariff list from the service again.
+    /// </summary>
+    private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e) => LoadData();
+    private void btnRefresh_Click(object? sender, RoutedEventArgs e) => LoadData();
+       
+
+    private async void btnAdd_Click(object? sender, RoutedEventArgs e)
+    {
+        Window w = new winTariffEdit();
+        var result = await w.ShowDialog<string>(parentW);
+        if (result == "OK")
+        {              
+        }
+    }
+
+    private async void btnEdit_Click(object? sender, RoutedEventArgs e)
+    {
+        // Null when no row is selected, so the dialog opens only for an existing tariff.
+        var selected = dgTariffs.SelectedItem as Models.jsonTarif;
+        if (selected == null)
+            return;
+
+        Window w = new winTariffEdit()
+        {
+            tarifname = selected.name,
+            units = selected.unit.name,
+            dtstart = selected.opened
+        };
+
+        var result = await w.ShowDialog<string>(parentW);
+        if (result == "OK")
+        {            
+        }
+    }
+}

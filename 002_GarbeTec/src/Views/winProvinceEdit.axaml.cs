@@ -1,0 +1,48 @@
+using Avalonia;
+using Avalonia.Controls;
+using Avalonia.Interactivity;
+using Avalonia.Markup.Xaml;
+using Semi.Avalonia;
+
+namespace GarbeTec.Views;
+
+public partial class winProvinceEdit : Window
+{
+    public winProvinceEdit()
+    {
+        InitializeComponent();
+    }
+    
+    public string provName
+    {
+        get => txtName.Text;
+        set => txtName.Text = value;
+    }
+
+    public string provName1
+    {
+        get => txtName1.Text;
+        set => txtName1.Text = value;
+    }
+
+    /// <summary>
+    /// Raw text, never parsed here, so callers must validate the number.
+    /// </summary>
+    public string timeDiff
+    {
+        get => txtTimeDiff.Text;
+        set => txtTimeDiff.Text = value;
+    }
+
+    private void btnOK_Click(object? sender, RoutedEventArgs e)
+    {
+        // The caller awaiting ShowDialog<string> gets this string; closing from the title bar
+        // yields null instead.
+        Close("OK");
+    }
+
+    private void btnCancel_Click(object? sender, RoutedEventArgs e)
+    {
+        Close("Cancel");
+    }
+}

@@ -1,0 +1,7 @@
+namespace TeltaLin.DAO;
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class DAOAuth
+{
+}

@@ -1,0 +1,8 @@
+namespace TeltaLin.DAO;
+/// <summary>
+/// Holds no members.
+/// </summary>
+public class DAOOper
+
+{
+}

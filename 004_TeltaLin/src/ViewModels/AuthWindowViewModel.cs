@@ -1,0 +1,18 @@
+using System.Net.Sockets;
+using System.Text.Json;
+using Tlx2Server;
+using TeltaLin.Models;
+using TeltaLin.Models.Oper;
+using TeltaLin.Models.json;
+using System.Net.Http;
+using Avalonia.Controls;
+
+namespace TeltaLin.ViewModels {
+    /// <summary>
+    /// Auth window view model; the constructor sets nothing up.
+    /// </summary>
+    class AuthWindowViewModel : ViewModelBase {
+        public AuthWindowViewModel() {
+        }
+    }
+}

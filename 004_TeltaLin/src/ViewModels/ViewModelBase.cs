@@ -1,0 +1,9 @@
+using ReactiveUI;
+
+namespace TeltaLin.ViewModels {
+    /// <summary>
+    /// Base type; ReactiveObject supplies change notification.
+    /// </summary>
+    public class ViewModelBase : ReactiveObject {
+    }
+}

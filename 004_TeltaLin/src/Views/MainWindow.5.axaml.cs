@@ -1,0 +1,140 @@
+using Avalonia.Controls;
+using Avalonia.Markup.Xaml;
+
+namespace TeltaLin.Views;
+
+public partial class MainWindow : Window
+{
+    [System.CodeDom.Compiler.GeneratedCode("Avalonia.Generators.NameGenerator.InitializeComponentCodeGenerator", "11.3.4.0")]
+    [global::System.Diagnostics.CodeAnalysis.ExcludeFromCodeCoverage]
+    public void InitializeComponent(bool loadXaml = true)
+    {
+        if (loadXaml)
+        {
+            global::Avalonia.Markup.Xaml.AvaloniaXamlLoader.Load(this);
+        }
+        global::Avalonia.Controls.INameScope nameScope = global::Avalonia.Controls.NameScopeExtensions.FindNameScope((global::Avalonia.LogicalTree.ILogical)this);
+        this.tabMain = nameScope?.Find<global::Avalonia.Controls.TabControl>("tabMain");
+        this.tiAbon = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiAbon");
+        this.txtAonPhone = nameScope?.Find<global::Avalonia.Controls.MaskedTextBox>("txtAonPhone");
+        this.txtOperPhone = nameScope?.Find<global::Avalonia.Controls.MaskedTextBox>("txtOperPhone");
+        this.btnRegister = nameScope?.Find<global::Avalonia.Controls.Button>("btnRegister");
+        this.btnPostOffice = nameScope?.Find<global::Avalonia.Controls.Button>("btnPostOffice");
+        this.btnCallClear = nameScope?.Find<global::Avalonia.Controls.Button>("btnCallClear");
+        this.txtPayPhone = nameScope?.Find<global::Avalonia.Controls.MaskedTextBox>("txtPayPhone");
+        this.txtDogovor = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtDogovor");
+        this.cmbRegions = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbRegions");
+        this.txtName = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtName");
+        this.txtPAddress = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtPAddress");
+        this.txtJAddress = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtJAddress");
+        this.txtAbonentNote = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtAbonentNote");
+        this.txtINN = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtINN");
+        this.txtKPP = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtKPP");
+        this.tlxPermission = nameScope?.Find<global::Avalonia.Controls.StackPanel>("tlxPermission");
+        this.txtTlxRestriction = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtTlxRestriction");
+        this.advPermission = nameScope?.Find<global::Avalonia.Controls.StackPanel>("advPermission");
+        this.txtAdvRestriction = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtAdvRestriction");
+        this.tiTelex = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiTelex");
+        this.acbFindName = nameScope?.Find<global::Avalonia.Controls.AutoCompleteBox>("acbFindName");
+        this.btnFindLocation = nameScope?.Find<global::Avalonia.Controls.Button>("btnFindLocation");
+        this.txtTlxWarning = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtTlxWarning");
+        this.txtMessageId = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtMessageId");
+        this.TelexContentGrid = nameScope?.Find<global::Avalonia.Controls.Grid>("TelexContentGrid");
+        this.txtTownName = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTownName");
+        this.txtTownAttr = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtTownAttr");
+        this.txtTownRegion = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTownRegion");
+        this.txtTownProvince = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTownProvince");
+        this.txtTG = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtTG");
+        this.txtTownCountry = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTownCountry");
+        this.txtPostCode = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtPostCode");
+        this.txtTlxStation = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTlxStation");
+        this.txtTlxCode = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTlxCode");
+        this.txtTlxSerial = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTlxSerial");
+        this.txtDelivery = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtDelivery");
+        this.txtAddress = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtAddress");
+        this.txtAddressee = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtAddressee");
+        this.cmbCopy = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbCopy");
+        this.txtReceipt = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtReceipt");
+        this.txtTlxText = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTlxText");
+        this.txtTownNote = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTownNote");
+        this.txtSignedBy = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtSignedBy");
+        this.txtTlxNote = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtTlxNote");
+        this.cmbTlxCategory = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbTlxCategory");
+        this.lbKindSelected = nameScope?.Find<global::Avalonia.Controls.ListBox>("lbKindSelected");
+        this.lbKindAvailable = nameScope?.Find<global::Avalonia.Controls.ListBox>("lbKindAvailable");
+        this.bntCreateTlx = nameScope?.Find<global::Avalonia.Controls.Button>("bntCreateTlx");
+        this.btnPutTlxToPocket = nameScope?.Find<global::Avalonia.Controls.Button>("btnPutTlxToPocket");
+        this.tiAdvert = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiAdvert");
+        this.cmbAdvDest = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbAdvDest");
+        this.cmbAdvService = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbAdvService");
+        this.cmbAdvRubric = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbAdvRubric");
+        this.btnAdvClear = nameScope?.Find<global::Avalonia.Controls.Button>("btnAdvClear");
+        this.txtAdvReleaseCount = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtAdvReleaseCount");
+        this.txtAdvWordCount = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtAdvWordCount");
+        this.txtAdvText = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtAdvText");
+        this.txtAdvNote = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtAdvNote");
+        this.txtAdInfo = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtAdInfo");
+        this.lbAdvRelease = nameScope?.Find<global::Avalonia.Controls.ListBox>("lbAdvRelease");
+        this.btnAdvSend = nameScope?.Find<global::Avalonia.Controls.Button>("btnAdvSend");
+        this.btnAdvPocket = nameScope?.Find<global::Avalonia.Controls.Button>("btnAdvPocket");
+        this.tiForward = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiForward");
+        this.txtForwardSearch = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtForwardSearch");
+        this.txtForwardTown = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtForwardTown");
+        this.txtForwardRegion = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtForwardRegion");
+        this.txtForwardProvince = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtForwardProvince");
+        this.txtForwardCountry = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtForwardCountry");
+        this.txtForwardPostIdx = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtForwardPostIdx");
+        this.cmbForwardTarif = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbForwardTarif");
+        this.cmbForwardCategory = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbForwardCategory");
+        this.txtForwardHeader = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtForwardHeader");
+        this.txtForwardText = nameScope?.Find<global::Avalonia.Controls.TextBox>("txtForwardText");
+        this.txtForwardNote = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtForwardNote");
+        this.btnForwardSend = nameScope?.Find<global::Avalonia.Controls.Button>("btnForwardSend");
+        this.btnForwardPocket = nameScope?.Find<global::Avalonia.Controls.Button>("btnForwardPocket");
+        this.tiQueue = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiQueue");
+        this.btnQueueSend = nameScope?.Find<global::Avalonia.Controls.Button>("btnQueueSend");
+        this.btnQueueEdit = nameScope?.Find<global::Avalonia.Controls.Button>("btnQueueEdit");
+        this.btnQueueDelete = nameScope?.Find<global::Avalonia.Controls.Button>("btnQueueDelete");
+        this.btnQueueShow = nameScope?.Find<global::Avalonia.Controls.Button>("btnQueueShow");
+        this.tdgQueue = nameScope?.Find<global::Avalonia.Controls.TreeDataGrid>("tdgQueue");
+        this.tlgQueueText = nameScope?.Find<global::Avalonia.Controls.TextBox>("tlgQueueText");
+        this.tiPayQueue = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiPayQueue");
+        this.dtPayQueue1 = nameScope?.Find<global::Avalonia.Controls.CalendarDatePicker>("dtPayQueue1");
+        this.dtPayQueue2 = nameScope?.Find<global::Avalonia.Controls.CalendarDatePicker>("dtPayQueue2");
+        this.cmbPayQueueRegions = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbPayQueueRegions");
+        this.btnPayQueueShow = nameScope?.Find<global::Avalonia.Controls.Button>("btnPayQueueShow");
+        this.btnPayQueueSend = nameScope?.Find<global::Avalonia.Controls.Button>("btnPayQueueSend");
+        this.btnPayQueueDelete = nameScope?.Find<global::Avalonia.Controls.Button>("btnPayQueueDelete");
+        this.tdgPayQueue = nameScope?.Find<global::Avalonia.Controls.TreeDataGrid>("tdgPayQueue");
+        this.tlgPayQueueText = nameScope?.Find<global::Avalonia.Controls.TextBox>("tlgPayQueueText");
+        this.tiPocket = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiPocket");
+        this.btnPocketEdit = nameScope?.Find<global::Avalonia.Controls.Button>("btnPocketEdit");
+        this.btnPocketDelete = nameScope?.Find<global::Avalonia.Controls.Button>("btnPocketDelete");
+        this.btnPocketShow = nameScope?.Find<global::Avalonia.Controls.Button>("btnPocketShow");
+        this.tdgPocket = nameScope?.Find<global::Avalonia.Controls.TreeDataGrid>("tdgPocket");
+        this.tlgPocketText = nameScope?.Find<global::Avalonia.Controls.TextBox>("tlgPocketText");
+        this.tiArchive = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiArchive");
+        this.dt1 = nameScope?.Find<global::Avalonia.Controls.CalendarDatePicker>("dt1");
+        this.dt2 = nameScope?.Find<global::Avalonia.Controls.CalendarDatePicker>("dt2");
+        this.cmbState = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbState");
+        this.cmbTariff = nameScope?.Find<global::Avalonia.Controls.ComboBox>("cmbTariff");
+        this.btnFilter = nameScope?.Find<global::Avalonia.Controls.Button>("btnFilter");
+        this.txtTotal = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtTotal");
+        this.btnLoadRest = nameScope?.Find<global::Avalonia.Controls.Button>("btnLoadRest");
+        this.txtSelectedTlx = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtSelectedTlx");
+        this.tdgArchive = nameScope?.Find<global::Avalonia.Controls.TreeDataGrid>("tdgArchive");
+        this.tlgText = nameScope?.Find<global::Avalonia.Controls.TextBox>("tlgText");
+        this.tiTariffs = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiTariffs");
+        this.tabTariffs = nameScope?.Find<global::Avalonia.Controls.TabControl>("tabTariffs");
+        this.tiTarifTlx = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiTarifTlx");
+        this.lbTlxTarifNames = nameScope?.Find<global::Avalonia.Controls.ListBox>("lbTlxTarifNames");
+        this.dgTlxTarifDetail = nameScope?.Find<global::Avalonia.Controls.DataGrid>("dgTlxTarifDetail");
+        this.tiTarifAds = nameScope?.Find<global::Avalonia.Controls.TabItem>("tiTarifAds");
+        this.lbAdTarifNames = nameScope?.Find<global::Avalonia.Controls.ListBox>("lbAdTarifNames");
+        this.dgAdTarifDetail = nameScope?.Find<global::Avalonia.Controls.DataGrid>("dgAdTarifDetail");
+        this.txtUser = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtUser");
+        this.txtCurrCall = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtCurrCall");
+        this.txtAbonent = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtAbonent");
+        this.txtPayMethod = nameScope?.Find<global::Avalonia.Controls.TextBlock>("txtPayMethod");
+    }
+}
