@@ -115,7 +115,7 @@ public static class HTTPUtils
     /// para is appended after "?" as is, so the caller must pass it already URL-encoded and without
     /// the leading "?".
     /// </summary>
-    public static T GetRequest<T>(string addr, string para)
+    public static T GetRequest<T>(string addr, string para = "")
     {
         HttpRequestMessage request = new HttpRequestMessage(HttpMethod.Get, addr + "?" + para);
         HttpResponseMessage response = apiClient.Send(request);

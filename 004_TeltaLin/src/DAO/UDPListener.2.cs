@@ -6,7 +6,7 @@ using System.Linq;
 
 namespace TeltaLin.DAO
 {
-    class UDPListener
+    partial class UDPListener
     {
         private const int BYTES_TO_READ = 255;
 

@@ -11,7 +11,7 @@ using TeltaLin;
 using TeltaLin.Models.Oper;
 
 namespace TeltaLin.DAO;
-public static class UDPListener
+public partial class UDPListener
 {
     private static Thread threadListener;
     public static Action<string> OnState;

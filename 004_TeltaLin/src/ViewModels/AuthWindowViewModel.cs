@@ -1,6 +1,5 @@
 using System.Net.Sockets;
 using System.Text.Json;
-using Tlx2Server;
 using TeltaLin.Models;
 using TeltaLin.Models.Oper;
 using TeltaLin.Models.json;

@@ -19,20 +19,15 @@ using Avalonia.Interactivity;
 using Avalonia.Platform.Storage;
 
 using TeltaLin;
-using TeltaLin.Controls;
 using TeltaLin.DAO;
 using TeltaLin.Models;
 using TeltaLin.Models.Oper;
-using TeltaLin.Controls.design;
 using TeltaLin.Models.json;
 using static TeltaLin.Models.json.MsgListRequestResult;
 
-using Semi.Avalonia.TreeDataGrid;
 using Avalonia.Controls.Documents;
 using System.Text.Json.Serialization;
 using static TeltaLin.Models.json.MsgListRequestResult.jsonMessage;
-using static TeltaLin.Controls.design.OfficeList;
-using TeltaLin.Models.json.cardalopex;
 
 
 namespace TeltaLin.Views;

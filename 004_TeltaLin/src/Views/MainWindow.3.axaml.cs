@@ -5,7 +5,6 @@ using Avalonia.Threading;
 using System.Collections.Generic;
 using Avalonia.Layout;
 using Avalonia.Media;
-using Semi.Avalonia.DataGrid.DataManipulation;
 using System.Diagnostics;
 using TeltaLin.DAO;
 using DynamicData;
@@ -402,7 +401,7 @@ public partial class MainWindow : Window
         // sent to update it rather than create a new one.
         if (txtMessageId.Text != "")
             query.id = currentMessage.id;
-        query.telex = new Telex();
+        query.telex = new TeltaLin.Models.json.Telex();
         query.telex.addressee = txtAddressee.Text == null ? "" : txtAddressee.Text.ToUpper();
         query.telex.postEnd = txtPostCode.Text == null ? "" : txtPostCode.Text.ToUpper();
         query.telex.serveDate = string.IsNullOrEmpty(txtDelivery.Text) ? "" : txtDelivery.Text.ToUpper();

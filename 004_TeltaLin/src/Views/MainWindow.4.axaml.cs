@@ -1,14 +1,11 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using System;
-using TeltaLin.Handlers;
 using System.Collections.Generic;
 using System.Linq;
 using TeltaLin.Models.json;
 using TeltaLin.DAO;
-using TeltaLin.Util;
 using Avalonia.Input;
-using TeltaLin.Models.TlxObjects;
 using Avalonia.Controls.Models.TreeDataGrid;
 using static TeltaLin.Models.json.MsgListRequestResult;
 
@@ -174,7 +171,7 @@ namespace TeltaLin.Views
             {
                 jsonPocketItem newItem = new jsonPocketItem
                 {
-                    message_id = (long)msg.id,
+                    message_id = (int)msg.id,
                     serial_no = msg.chunks.Count > 0 ? msg.chunks.First().serialNo : -1,
                     tarif_name = msg.service.tariff.name,
                     created = msg.created,
@@ -183,10 +180,10 @@ namespace TeltaLin.Views
                 for (int i = 1; i < msg.chunks.Count; i++)
                 {
                     jsonPocketItem ChunkItem = new jsonPocketItem();
-                    ChunkItem.message_id = (long)msg.id;
+                    ChunkItem.message_id = (int)msg.id;
                     ChunkItem.tarif_name = msg.service.tariff.name;
                     ChunkItem.created = msg.created;
-                    ChunkItem.chunk_id = (long)msg.chunks[i].id;
+                    ChunkItem.chunk_id = (int)msg.chunks[i].id;
                     ChunkItem.serial_no = msg.chunks[i].serialNo;
                     ChunkItem.chunk_text = msg.chunks[i].resolvedFullText;
                     newItem.chunks.Add(ChunkItem);

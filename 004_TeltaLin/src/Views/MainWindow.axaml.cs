@@ -17,7 +17,7 @@ using Avalonia;
 using System.Collections.ObjectModel;
 using TeltaLin.Models.Oper;
 using System.Reflection;
-using TeltaLin.Models.json.MsgListRequestResult;
+using static TeltaLin.Models.json.MsgListRequestResult;
 
 namespace TeltaLin.Views;
 
@@ -115,5 +115,37 @@ public partial class MainWindow : Window
             // rely on the operator and dates.
             PrepareApp();
         }
+    }
+
+    //fills the region lists, pay queue dates and tariffs, then starts the UDP listener
+    private void PrepareApp()
+    {
+        dtPayQueue1.SelectedDate = DateTime.Today;
+        dtPayQueue2.SelectedDate = DateTime.Today;
+        try
+        {
+            var regions = HTTPUtils.GetRequest<List<jsonRegion>>("locations/regions");
+            cmbRegions.ItemsSource = regions;
+            // Index 0 of the pay queue list stands for all regions (MainWindow.4).
+            var payRegions = new List<jsonRegion> { new jsonRegion { name = "Все регионы" } };
+            payRegions.AddRange(regions);
+            cmbPayQueueRegions.ItemsSource = payRegions;
+            cmbPayQueueRegions.SelectedIndex = 0;
+            PopulateTariffs();
+        }
+        catch (Exception ex)
+        {
+            var info = new InfoWindow(InfoWindow.Buttons.OK, InfoWindow.InfoIcon.Error)
+            {
+                MsgContent = ex.Message,
+                MsgCaption = "Ошибка",
+                Title = "Телеграммы"
+            };
+            info.ShowDialog(this);
+        }
+        UDPListener.OnState = onUDPState;
+        UDPListener.OnData = onUDPData;
+        UDPListener.OnError = onUDPError;
+        UDPListener.Run();
     }
 }

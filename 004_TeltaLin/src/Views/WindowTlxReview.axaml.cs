@@ -3,7 +3,7 @@ using Avalonia.Interactivity;
 using System.Collections.Generic;
 using System.Linq;
 using TeltaLin.DAO;
-using TeltaLin.Models.json.MsgListRequestResult;
+using static TeltaLin.Models.json.MsgListRequestResult;
 using TeltaLin.Models.Oper;
 
 namespace TeltaLin.Views

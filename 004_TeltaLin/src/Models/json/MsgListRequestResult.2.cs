@@ -4,7 +4,7 @@ namespace TeltaLin.Models.json;
 /// One page of the message list as the server returns it: the paging totals plus the messages with
 /// their nested service, call, chunks, state and charges.
 /// </summary>
-public class MsgListRequestResult
+public partial class MsgListRequestResult
 {
     /// <summary>
     /// A billing charge attached to a call; every field is nullable so missing or null keys
