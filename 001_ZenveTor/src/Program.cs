@@ -2,6 +2,7 @@ using System;
 using System.Runtime.Versioning;
 using Avalonia;
 using System.Diagnostics.CodeAnalysis;
+using GarbeTec;
 
 #nullable enable
 namespace ZenveTor;

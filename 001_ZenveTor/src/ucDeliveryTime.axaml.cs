@@ -6,7 +6,6 @@ using System;
 using GarbeTec.DAO;
 using System.Text.Json;
 using System.Net.Http.Json;
-using GarbeTec.DTO;
 namespace ZenveTor
 {
     public partial class ucDeliveryTime : UserControl

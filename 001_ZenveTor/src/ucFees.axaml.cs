@@ -3,7 +3,6 @@ using Avalonia;
 using Avalonia.Interactivity;
 using System;
 using GarbeTec.DAO;
-using AvaloQuik.CustomControls;
 
 namespace ZenveTor;
 

@@ -1,7 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 
-using GarbeTec.Model;
 using GarbeTec.DAO;
 
 namespace ZenveTor;

@@ -1,7 +1,5 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
-using ZenveTor.WD;
-using ZenveTor.Wd;
 using GarbeTec.DAO;
 using GarbeTec.Models;
 

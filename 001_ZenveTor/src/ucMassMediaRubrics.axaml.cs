@@ -9,11 +9,7 @@ using Avalonia.Interactivity;
 using Avalonia.Layout;
 using Avalonia.Media;
 using Avalonia.Media.Imaging;
-using GarbeTec.AdminData;
 using GarbeTec.DAO;
-using GarbeTec.Filters;
-using GarbeTec.StatusWindows;
-using SelsabexAdmin.UserControls;
 using GarbeTec;
 
 

@@ -1,8 +1,6 @@
 using Avalonia.Controls;
 using Avalonia.Data;
 using Avalonia.Interactivity;
-using Service.Response;
-using Service.Request;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;

@@ -25,7 +25,7 @@ using Avalonia.Threading;
 using System.Security.Cryptography;
 using System.Runtime.CompilerServices;
 using Avalonia.Controls.ApplicationLifetimes;
-using TlxKSSARM.Models;
+using GarbeTec.Models;
 using Avalonia;
 using System.Net.Sockets;
 using Avalonia.Media.Immutable;
@@ -38,7 +38,7 @@ public partial class MainWindow : Window
 
     void btnShowArchive_Click(object sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
-        TlxKSSARM.Models.MsgListRequestResult resultMessage;
+        GarbeTec.Models.MsgListRequestResult resultMessage;
         try
         {
             resultMessage = getArchiveItems();

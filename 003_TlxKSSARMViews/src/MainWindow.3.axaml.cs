@@ -1,5 +1,4 @@
 using Avalonia.Controls;
-using TlxKSSARM.ViewModels;
 using Avalonia.Interactivity;
 using System;
 using Avalonia;
@@ -61,11 +60,6 @@ public partial class MainWindow : Window
     private RadioButton rb2_1 = null!;
     private RadioButton rb2_2 = null!;
     private DataGrid dgOfficialCorrespondence = null!;
-
-    public MainWindow()
-    {
-        InitializeComponent();
-    }
 
     /// <summary>
     /// Builds the whole window in code. Every control created with Register is entered into one
@@ -584,44 +578,5 @@ public partial class MainWindow : Window
         element.Name = name;
         nameScope.Register(name, element);
         return element;
-    }
-
-    /// <summary>
-    /// Runs only when the DataContext is a MainWindowViewModel. The command is asked CanExecute
-    /// first, so a click while the command is disabled does nothing. With no view model the click
-    /// is silently ignored.
-    /// </summary>
-    private void btnShowArchive_Click(object? sender, RoutedEventArgs e)
-    {
-        if (this.DataContext is MainWindowViewModel model)
-        {
-            if (model.ShowArchiveCommand.CanExecute(null))
-                model.ShowArchiveCommand.Execute(null);
-        }
-    }
-
-    /// <summary>
-    /// Every radio button in group gr1 is wired here. A single click raises this event twice, once
-    /// for the button being unchecked and once for the one being checked. The view model receives
-    /// the sender and must tell these cases apart.
-    /// </summary>
-    private void rbGr1_IsCheckedChanged(object? sender, RoutedEventArgs e)
-    {
-        if (this.DataContext is MainWindowViewModel model)
-        {
-            model.Rb1_IsCheckedChanged(sender, e);
-        }
-    }
-
-    /// <summary>
-    /// Same forwarding for group gr2, with the same double event on each switch. Nothing happens
-    /// while the DataContext is not a MainWindowViewModel.
-    /// </summary>
-    private void rbGr2_IsCheckedChanged(object? sender, RoutedEventArgs e)
-    {
-        if (this.DataContext is MainWindowViewModel model)
-        {
-            model.Rb2_IsCheckedChanged(sender, e);
-        }
     }
 }

@@ -1,8 +1,8 @@
 using Avalonia.Controls;
-using TlxKSSARM.DAO;
+using GarbeTec.DAO;
 using System.Collections.Generic;
-using TlxKSSARM.Models;
-using TlxKSSARM.ViewModels;
+using GarbeTec.Models;
+using GarbeTec.Views;
 using Avalonia.Data;
 using Avalonia.Controls.Models.TreeDataGrid;
 using System;

@@ -67,7 +67,7 @@ namespace GarbeTec.DAO
         /// <summary>   
         /// Handles the server GET requests
         /// </summary>
-        public static T GetRequest<T>(string addr, string para)
+        public static T GetRequest<T>(string addr, string para = "")
         {
             // The query string is appended as given, with no encoding; an empty para still adds a
             // trailing "?".

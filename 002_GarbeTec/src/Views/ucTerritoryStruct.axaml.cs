@@ -5,7 +5,6 @@ using System;
 using System.Text.Json;
 using GarbeTec.DAO;
 using GarbeTec.Models;
-using GarbeTec.Services;
 using System.Collections.Generic;
 using System.Net.Http;
 using System.Net.Http.Json;

@@ -4,7 +4,6 @@ using Avalonia.Input;
 using Avalonia.Interactivity;
 using Avalonia.Platform.Storage;
 using Avalonia.VisualTree;
-using MsBox.Avalonia.ViewModels;
 using System.Net.Http;
 using System.Net.Http.Headers;
 using System.Net.Http.Json;

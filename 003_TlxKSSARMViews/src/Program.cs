@@ -1,0 +1,28 @@
+using System;
+using System.Runtime.Versioning;
+using Avalonia;
+using System.Diagnostics.CodeAnalysis;
+
+#nullable enable
+namespace TlxKSSARM;
+
+/// <summary>
+/// Entry point. Main only starts the classic desktop lifetime, which blocks until the application
+/// shuts down.
+/// </summary>
+class Program
+{
+    // Initialization code. Don't use any Avalonia, third-party APIs or any
+    // SynchronizationContext-reliant code before AppMain is called: things aren't initialized
+    // yet and stuff might break.
+    [STAThread]
+    public static void Main(string[] args) => BuildAvaloniaApp()
+        .StartWithClassicDesktopLifetime(args);
+
+    // Avalonia configuration, don't remove; also used by visual designer.
+    public static AppBuilder BuildAvaloniaApp()
+        => AppBuilder.Configure<App>()
+            .UsePlatformDetect()
+            .WithInterFont()
+            .LogToTrace();
+}
