@@ -15,13 +15,13 @@ namespace GarbeTec.Tests;
 /// </summary>
 public static class TestEnv
 {
-    public const string Url = "http://127.0.0.1:5181/";
-
     public static AppBuilder BuildAvaloniaApp()
     {
-        File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "userprefs.ini"), "apiAddress=>" + Url + "\n");
+        // Port 0: the system picks a free port, so parallel test runs never collide.
+        var server = StubServer.Create(["--urls", "http://127.0.0.1:0"]);
+        server.StartAsync().GetAwaiter().GetResult();
+        File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "userprefs.ini"), "apiAddress=>" + server.Urls.First() + "/\n");
         Directory.SetCurrentDirectory(AppContext.BaseDirectory);
-        StubServer.Create(["--urls", Url]).StartAsync().GetAwaiter().GetResult();
         return AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
     }
 
