@@ -1,5 +1,6 @@
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.VisualTree;
 using Avalonia.Headless;
 using Avalonia.Threading;
 using Tlx2Server;
@@ -23,6 +24,21 @@ public static class TestEnv
         File.WriteAllText(Path.Combine(AppContext.BaseDirectory, "userprefs.ini"), "apiAddress=>" + server.Urls.First() + "/\n");
         Directory.SetCurrentDirectory(AppContext.BaseDirectory);
         return AppBuilder.Configure<App>().UseHeadless(new AvaloniaHeadlessPlatformOptions());
+    }
+
+    /// <summary>Every window opened so far, newest last: message boxes open with no owner.</summary>
+    public static readonly List<Window> Opened = [];
+
+    static TestEnv() => Window.WindowOpenedEvent.AddClassHandler<Window>((w, _) => Opened.Add(w));
+
+    /// <summary>Presses the button with this caption in the newest open window that has one.</summary>
+    public static void Answer(string caption)
+    {
+        Pump();
+        var button = Opened.Where(w => w.IsVisible).Reverse()
+            .SelectMany(w => w.GetVisualDescendants().OfType<Button>())
+            .First(b => (b.Content as string) == caption);
+        Click(button);
     }
 
     /// <summary>Lets bindings, layout and posted work run.</summary>
