@@ -158,7 +158,9 @@ public static class StubServer
     /// POST path creates a row from the JSON body (new id, created/changed now, operator, closed null),
     /// PUT path/{id} updates the given fields (send "closed": null to restore a row),
     /// DELETE path/{id} closes the row. Every reply passes the row through <paramref name="view"/>
-    /// (default: the row as stored). Add the collection to seed.json (an empty array is enough).
+    /// (default: the row as stored). Seed rows go into seed.json under the collection's name; a
+    /// collection missing from the seed simply starts empty.
+    /// Example: <c>app.MapCrud("ref/payPhones", "payPhones");</c>
     /// </summary>
     public static void MapCrud(this WebApplication app, string path, string coll, Func<JsonObject, JsonNode?>? view = null)
     {
