@@ -137,6 +137,7 @@ public partial class MainWindow : Window
         }
 
         HTTPUtils.GetRequest("messages/queue/send", null);
+        if (currentCallInfo != null) DropCall();
         btnQueueShow_Click(sender, args);
     }
     private void btnQueueEdit_Click(object sender, RoutedEventArgs args)
@@ -176,7 +177,7 @@ public partial class MainWindow : Window
 
         foreach (var i in ts.intKindList)
         {
-            foreach (var it in lbKindAvailable.Items)
+            foreach (var it in lbKindAvailable.Items.ToList())
             {
                 if (ts.intKindList.Contains((it as KindReq).svckind_id))
                 {

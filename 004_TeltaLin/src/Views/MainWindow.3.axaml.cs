@@ -265,6 +265,7 @@ public partial class MainWindow : Window
         var tmp = tlxServices.Where(x => x.strkinds != catId && x.strkinds.Contains(catId)).ToList();
         availableKinds = [];
         selectedKinds = [];
+        selectedTlxService = null;
         var tmpell = string.Join(" ", tmp.Select(x => x.strkinds));
         foreach (var item in tlxOptionsList)
         {
@@ -376,7 +377,7 @@ public partial class MainWindow : Window
                 cmbTlxCategory_SelectionChanged(sender, null);
         }
     }
-    public void bntCreateTlx_click(object sender, RoutedEventArgs args)
+    public async void bntCreateTlx_click(object sender, RoutedEventArgs args)
     {
         // When no option combination was confirmed, the service is looked up by the category's
         // name, which assumes a single-kind service shares its category's name.
@@ -410,8 +411,6 @@ public partial class MainWindow : Window
         query.telex.tlindex = txtTlxCode.Text == null ? "" : txtTlxCode.Text.ToUpper();
         query.telex.townId = townId;
         query.telex.tlgplaceNo = 0;
-        // postEnd is reset to empty here, overriding the post code assigned a few lines above.
-        query.telex.postEnd = "";
 
         jsonMessage jreq;
         try
@@ -431,26 +430,28 @@ public partial class MainWindow : Window
         }
         txtMessageId.Text = "";
         Window newWindow = new WindowTlxReview(jreq);
-        var dialogResult = newWindow.ShowDialog<string>(this);
+        var dialogResult = await newWindow.ShowDialog<string>(this);
 
-        if (dialogResult.ToString() == "OK")
+        if (dialogResult == "OK")
         {
 
         }
     }
 
 
-    private void btnPayQueueSend_Click(object sender, RoutedEventArgs args)
+    private async void btnPayQueueSend_Click(object sender, RoutedEventArgs args)
     {
         // Acts on the first selected row of the payment queue and assumes a row is selected.
         var jreq = HTTPUtils.GetRequest<jsonMessage>(@"messages/"+(tdgPayQueue.RowSelection.SelectedItems[0] as jsonPayQueueItem).message_id.ToString(), "");
         Window newWindow = new WindowTlxReview(jreq);
-        var dialogResult = newWindow.ShowDialog<string>(this);
+        var dialogResult = await newWindow.ShowDialog<string>(this);
+        if (dialogResult == "OK") btnPayQueueShow_Click(sender, args);
     }
     private void btnPayQueueDelete_Click(object sender, RoutedEventArgs args)
     {
         try {
             HTTPUtils.DeleteRequest<MsgListRequestResult>("messages/payment/" + (tdgPayQueue.RowSelection.SelectedItems[0] as jsonPayQueueItem).message_id.ToString() + "/drop", null);
+            btnPayQueueShow_Click(sender, args);
         }
         catch (Exception ex)
         {

@@ -219,16 +219,14 @@ namespace TeltaLin.Views
         {
             // Loads the full message again by id rather than using the list row, since editing
             // needs the complete message; this request is not wrapped in error handling.
-            jsonMessage jmsg = HTTPUtils.GetRequest<jsonMessage>("messages/" + ((jsonPocketItem)this.tdgPocket.RowSelection.SelectedItems[0]).message_id.ToString(), "");
-            LoadMessageForEdit(jmsg);
+            currentMessage = HTTPUtils.GetRequest<jsonMessage>("messages/" + ((jsonPocketItem)this.tdgPocket.RowSelection.SelectedItems[0]).message_id.ToString(), "");
+            LoadMessageForEdit(currentMessage);
         }
 
         public void btnPocketDelete_Click(object sender, RoutedEventArgs args)
         {
             try
             {
-                // The pocket list is not reloaded after dropping, so the dropped message stays in
-                // the grid until it is shown again.
                 HTTPUtils.DeleteRequest<MsgListRequestResult>("messages/pocket/" + ((jsonPocketItem)this.tdgPocket.RowSelection.SelectedItems[0]).message_id.ToString() + "/drop", null);
             }
             catch (Exception ex)
@@ -242,11 +240,17 @@ namespace TeltaLin.Views
                 w.ShowDialog(this);
                 return;
             }
+            btnPocketShow_Click(sender, args);
         }
 
         private void btnAdvClear_Click(object sender, RoutedEventArgs e)
         {
-
+            cmbAdvDest.SelectedIndex = -1;
+            cmbAdvService.SelectedIndex = -1;
+            cmbAdvRubric.SelectedIndex = -1;
+            lbAdvRelease.SelectedIndex = -1;
+            txtAdvText.Text = "";
+            txtAdvNote.Text = "";
         }
 
         private void acbFindName_KeyUp(object sender, KeyEventArgs e)
