@@ -102,6 +102,7 @@ public partial class MainWindow : Window
 
         gs.RowSelection.SelectionChanged += tdgQueue_SelectionChanged;
         tdgQueue.Source = gs;
+        tdgQueue_SelectionChanged(null, null);
 
         btnQueueSend.IsEnabled = queueItems.Count > 0;
     }

@@ -114,7 +114,7 @@ public partial class MainWindow : Window
         txtName.Text = "";
         txtOperPhone.Text = "";
         txtAonPhone.Text = "";
-        txtOperPhone.Text = "";
+        txtPayPhone.Text = "";
         txtDogovor.Text = "";
         txtPAddress.Text = "";
         txtJAddress.Text = "";
@@ -126,6 +126,7 @@ public partial class MainWindow : Window
         advPermission.IsVisible = false;
         txtAdvRestriction.Text = "";
         txtAbonent.Text = "";
+        txtPayMethod.Text = "";
         btnQueueEdit.IsEnabled = false;
         btnCallClear.IsVisible = false;
         tiTelex.IsEnabled = false;

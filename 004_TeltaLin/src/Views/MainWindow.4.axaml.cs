@@ -126,6 +126,7 @@ namespace TeltaLin.Views
             // follow the grid that is currently shown.
             payqueue_source.RowSelection.SelectionChanged += tdgPayQueue_SelectionChanged;
             tdgPayQueue.Source = payqueue_source;
+            tdgPayQueue_SelectionChanged(null, null);
         }
 
 
@@ -204,6 +205,7 @@ namespace TeltaLin.Views
             };
             pocket_source.RowSelection.SelectionChanged += RowSelection_SelectionChanged;
             tdgPocket.Source = pocket_source;
+            RowSelection_SelectionChanged(null, null);
         }
 
         private void RowSelection_SelectionChanged(object sender, Avalonia.Controls.Selection.TreeSelectionModelSelectionChangedEventArgs<jsonPocketItem> e)
