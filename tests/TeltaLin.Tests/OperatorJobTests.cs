@@ -2,7 +2,6 @@ using System.Net.Sockets;
 using System.Text;
 using Avalonia;
 using Avalonia.Controls;
-using Avalonia.Controls.Selection;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
@@ -60,8 +59,10 @@ public class OperatorJobTests
     static List<object> Show(MainWindow m, string button, string grid)
     {
         Click(C<Button>(m, button));
-        return ((ITreeDataGridSource)C<TreeDataGrid>(m, grid).Source).Items.ToList();
+        return Rows(m, grid);
     }
+
+    static List<object> Rows(MainWindow m, string grid) => ((ITreeDataGridSource)C<TreeDataGrid>(m, grid).Source).Items.ToList();
 
     static int? Row(List<object> rows, string text) =>
         (int?)rows.Where(r => ((string)P(r, "chunk_text")).Contains(text)).Select(r => P(r, "message_id")).FirstOrDefault();
@@ -70,6 +71,10 @@ public class OperatorJobTests
         C<TreeDataGrid>(m, grid).RowSelection!.Select(new IndexPath(rows.FindIndex(r => ((string)P(r, "chunk_text")).Contains(text))));
 
     static void Kind(ListBox lb, string name) => lb.SelectedItem = lb.Items.First(k => P(k, "name") as string == name);
+
+    static void Enter(ListBox lb) => lb.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyUpEvent, Key = Key.Enter });
+
+    static IEnumerable<string> Names(ItemsControl c) => c.Items.Select(k => (string)P(k, "name"));
 
     static void Udp(string text)
     {
@@ -84,10 +89,10 @@ public class OperatorJobTests
         Assert.EndsWith(" - Иванова А.А.", m.Title);
         Assert.Equal(3, C<ComboBox>(m, "cmbRegions").ItemCount);
         var pay = C<ComboBox>(m, "cmbPayQueueRegions");
-        Assert.Equal(new[] { "Все регионы", "Москва", "Московская область", "Санкт-Петербург" }, pay.Items.Select(r => (string)P(r, "name")));
+        Assert.Equal(new[] { "Все регионы", "Москва", "Московская область", "Санкт-Петербург" }, Names(pay));
         Assert.Equal(0, pay.SelectedIndex);
-        Assert.Equal(new[] { "Телеграмма по России", "Телеграмма в СНГ" }, C<ListBox>(m, "lbTlxTarifNames").Items.Select(t => (string)P(t, "name")));
-        Assert.Equal(new[] { "Объявление в газету" }, C<ListBox>(m, "lbAdTarifNames").Items.Select(t => (string)P(t, "name")));
+        Assert.Equal(new[] { "Телеграмма по России", "Телеграмма в СНГ" }, Names(C<ListBox>(m, "lbTlxTarifNames")));
+        Assert.Equal(new[] { "Объявление в газету" }, Names(C<ListBox>(m, "lbAdTarifNames")));
         m.Close();
     }
 
@@ -115,7 +120,6 @@ public class OperatorJobTests
 
         Click(C<Button>(m, "btnRegister"));
         Assert.Equal("Сидоров Сергей Семёнович", C<TextBox>(m, "txtName").Text);
-        Udp("answercall");
         Udp("DROPCALL");
         Until(() => C<TextBox>(m, "txtName").Text == "");
         Assert.False(C<Button>(m, "btnCallClear").IsVisible);
@@ -200,8 +204,8 @@ public class OperatorJobTests
         Assert.Equal("Химки", C<TextBox>(m, "txtTownName").Text);
         Assert.Equal("701", C<TextBox>(m, "txtTlxCode").Text);
         Assert.False(C<TextBlock>(m, "txtTlxWarning").IsVisible);
-        Assert.Equal(new[] { "Обычная", "Срочная" }, C<ComboBox>(m, "cmbTlxCategory").Items.Select(k => (string)P(k, "name")));
-        Assert.Equal(new[] { "уведомление", "доставка к сроку", "копия" }, C<ListBox>(m, "lbKindAvailable").Items.Select(k => (string)P(k, "name")));
+        Assert.Equal(new[] { "Обычная", "Срочная" }, Names(C<ComboBox>(m, "cmbTlxCategory")));
+        Assert.Equal(new[] { "уведомление", "доставка к сроку", "копия" }, Names(C<ListBox>(m, "lbKindAvailable")));
 
         FindTown(m, "");
         var ts = Dialog<TownSelectorWindow>(m);
@@ -232,17 +236,17 @@ public class OperatorJobTests
         m.MouseDown(at, MouseButton.Left);
         m.MouseUp(at, MouseButton.Left);
         Pump();
-        Assert.Equal(new[] { "уведомление" }, chosen.Items.Select(k => (string)P(k, "name")));
+        Assert.Equal(new[] { "уведомление" }, Names(chosen));
         Assert.True(C<TextBox>(m, "txtReceipt").IsEnabled);
 
         Kind(avail, "доставка к сроку");
-        avail.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyUpEvent, Key = Key.Enter });
+        Enter(avail);
         Assert.Equal(2, chosen.ItemCount);
         Assert.True(C<TextBox>(m, "txtDelivery").IsEnabled);
         Assert.Empty(avail.Items);
 
         Kind(chosen, "уведомление");
-        chosen.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyUpEvent, Key = Key.Enter });
+        Enter(chosen);
         Assert.Equal(0, chosen.ItemCount);
         Assert.Equal(3, avail.ItemCount);
         Assert.False(C<TextBox>(m, "txtReceipt").IsEnabled);
@@ -257,7 +261,7 @@ public class OperatorJobTests
         FindTown(m, "Химки");
         var avail = C<ListBox>(m, "lbKindAvailable");
         Kind(avail, "уведомление");
-        avail.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyUpEvent, Key = Key.Enter });
+        Enter(avail);
         C<ComboBox>(m, "cmbTlxCategory").SelectedIndex = 1;
         var review = Create(m, "СРОЧНО");
         var lines = C<DataGrid>(review, "dgCharges").ItemsSource.Cast<BillChargeDetail>();
@@ -301,7 +305,7 @@ public class OperatorJobTests
         Register(m, "Д-1001");
         FindTown(m, "Химки");
         Kind(C<ListBox>(m, "lbKindAvailable"), "уведомление");
-        C<ListBox>(m, "lbKindAvailable").RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyUpEvent, Key = Key.Enter });
+        Enter(C<ListBox>(m, "lbKindAvailable"));
         Type(m, "txtPostCode", "141400");
         string a = Unique(), b = Unique();
         Send(Create(m, a));
@@ -312,7 +316,7 @@ public class OperatorJobTests
         Click(C<Button>(m, "btnQueueEdit"));
         Assert.Equal(id.ToString(), C<TextBlock>(m, "txtMessageId").Text);
         Assert.Equal("141400", C<TextBox>(m, "txtPostCode").Text);
-        Assert.Equal(new[] { "уведомление" }, C<ListBox>(m, "lbKindSelected").Items.Select(k => (string)P(k, "name")));
+        Assert.Equal(new[] { "уведомление" }, Names(C<ListBox>(m, "lbKindSelected")));
         Send(Create(m, a + " ИЗМЕНЕНО"));
         rows = Show(m, "btnQueueShow", "tdgQueue");
         Assert.Equal(id, Row(rows, a + " ИЗМЕНЕНО"));
@@ -320,14 +324,14 @@ public class OperatorJobTests
 
         Select(m, "tdgQueue", rows, a);
         Click(C<Button>(m, "btnQueueDelete"));
-        Assert.Null(Row(((ITreeDataGridSource)C<TreeDataGrid>(m, "tdgQueue").Source).Items.ToList(), a));
+        Assert.Null(Row(Rows(m, "tdgQueue"), a));
         Assert.Equal(id, Row(Show(m, "btnPocketShow", "tdgPocket"), a));
 
         Send(Create(m, b));
         Assert.NotNull(Row(Show(m, "btnQueueShow", "tdgQueue"), b));
         Click(C<Button>(m, "btnQueueSend"));
         Answer("Да");
-        Assert.Null(Row(((ITreeDataGridSource)C<TreeDataGrid>(m, "tdgQueue").Source).Items.ToList(), b));
+        Assert.Null(Row(Rows(m, "tdgQueue"), b));
         Assert.False(C<Button>(m, "btnCallClear").IsVisible);
         Assert.Equal("", C<TextBlock>(m, "txtCurrCall").Text);
         m.Close();
@@ -358,13 +362,13 @@ public class OperatorJobTests
         var review = Dialog<WindowTlxReview>(m);
         Assert.Contains(a, C<TextBox>(review, "txtTlxText").Text);
         Send(review);
-        rows = ((ITreeDataGridSource)C<TreeDataGrid>(m, "tdgPayQueue").Source).Items.ToList();
+        rows = Rows(m, "tdgPayQueue");
         Assert.Null(Row(rows, a));
         Assert.False(C<Button>(m, "btnPayQueueSend").IsEnabled);
 
         Select(m, "tdgPayQueue", rows, b);
         Click(C<Button>(m, "btnPayQueueDelete"));
-        Assert.Null(Row(((ITreeDataGridSource)C<TreeDataGrid>(m, "tdgPayQueue").Source).Items.ToList(), b));
+        Assert.Null(Row(Rows(m, "tdgPayQueue"), b));
         Assert.NotNull(Row(Show(m, "btnQueueShow", "tdgQueue"), a));
         Assert.NotNull(Row(Show(m, "btnPocketShow", "tdgPocket"), b));
         m.Close();
@@ -397,7 +401,7 @@ public class OperatorJobTests
 
         Select(m, "tdgPocket", rows, pocket);
         Click(C<Button>(m, "btnPocketDelete"));
-        Assert.Null(Row(((ITreeDataGridSource)C<TreeDataGrid>(m, "tdgPocket").Source).Items.ToList(), pocket));
+        Assert.Null(Row(Rows(m, "tdgPocket"), pocket));
         Assert.False(C<Button>(m, "btnPocketEdit").IsEnabled);
         m.Close();
     }
