@@ -13,6 +13,8 @@ namespace GarbeTec
         public winTariffEdit()
         {
             InitializeComponent();
+            // The units the server knows, so the chosen one is kept by its id.
+            cmbTariffUnit.ItemsSource = HTTPUtils.GetRequest<List<Unit>>("voc/units", "");
         }
 
         /// <summary>
@@ -20,6 +22,7 @@ namespace GarbeTec
         /// </summary>
         private void btnOK_Click(object? sender,RoutedEventArgs e)
         {
+            serviceId = (cmbService.SelectedItem as jsonTlxService)?.id;
             this.Close("OK");
         }
 
@@ -29,9 +32,18 @@ namespace GarbeTec
         }
         private void Window_Opened(object? sender,EventArgs e)
         {
-            // Refetched on every open, so cmbService has no items until the window is shown.
-            cmbService.ItemsSource = HTTPUtils.GetRequest<List<jsonSvcKind>>("bill/svckinds", "");
+            // Refetched on every open, so cmbService has no items until the window is shown. A tariff's
+            // default service is one of its services (all services while a new tariff has none).
+            var services = HTTPUtils.GetRequest<List<jsonTlxService>>("bill/services", "tariffId=" + tariffId);
+            cmbService.ItemsSource = services;
+            cmbService.SelectedItem = services.Find(x => x.id == serviceId);
         }
+        public int? tariffId { get; set; }
+        /// <summary>
+        /// The default service: set before showing to preselect it, read after OK.
+        /// </summary>
+        public int? serviceId { get; set; }
+        public int? unitId => (cmbTariffUnit.SelectedItem as Unit)?.id;
         public string tarifname
         {
             get => txtName.Text;
@@ -39,8 +51,8 @@ namespace GarbeTec
         }
         public string units
         {
-            get => cmbTariffUnit.SelectedValue.ToString();
-            set => cmbTariffUnit.SelectedValue = value;
+            get => (cmbTariffUnit.SelectedItem as Unit)?.name;
+            set => cmbTariffUnit.SelectedItem = (cmbTariffUnit.ItemsSource as List<Unit>).Find(x => x.name == value);
         }
         public DateTime dtstart
         {

@@ -1,3 +1,4 @@
+using System;
 using System.Collections.Generic;
 using System.Text.Json.Serialization;
 
@@ -15,6 +16,10 @@ namespace GarbeTec.Models
         public string? name { get; set; }
         [JsonPropertyName("refProvinces")]
         public List<jsonProvince>? refProvinces { get; set; }
+        [JsonPropertyName("changed")]
+        public DateTime? changed { get; set; }
+        [JsonPropertyName("operatorId")]
+        public int? operatorId { get; set; }
     }
     public class jsonProvince
     {
@@ -32,5 +37,11 @@ namespace GarbeTec.Models
         public object? defTownId { get; set; }
         [JsonPropertyName("impName")]
         public string? impName { get; set; }
+        [JsonPropertyName("timeDiff")]
+        public int? timeDiff { get; set; }
+        [JsonPropertyName("changed")]
+        public DateTime? changed { get; set; }
+        [JsonPropertyName("operatorId")]
+        public int? operatorId { get; set; }
     }
 }

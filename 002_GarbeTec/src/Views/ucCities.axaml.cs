@@ -26,6 +26,7 @@ public partial class ucCities : UserControl
 
     private void btnRefresh_Click(object? sender, RoutedEventArgs e)
     {
+        cmbProvince_SelectionChanged(null, null);
     }
 
 
@@ -42,8 +43,8 @@ public partial class ucCities : UserControl
     {
         if (this.cmbProvince.SelectedItem != null)
             this.dgCities.ItemsSource =
-                HTTPUtils.GetRequest<List<jsonCountry>>(
-                    "/locations/towns/" + (cmbProvince.SelectedItem as jsonProvince).id.ToString());
+                HTTPUtils.GetRequest<List<jsonTown>>(
+                    "locations/towns/" + (cmbProvince.SelectedItem as jsonProvince).id.ToString());
     }
 
     /// <summary>
@@ -76,22 +77,29 @@ public partial class ucCities : UserControl
 
         if (result == "OK")
         {
+            HTTPUtils.PostRequest("locations/towns", new { provinceId = (cmbProvince.SelectedItem as jsonProvince).id, name = w.townname,
+                district = w.district, attr = w.attr, tg = w.tg ? 1 : 0, trunkIndex = w.trunkIndex, localIndex = w.localIndex, note = w.note });
+            btnRefresh_Click(null, null);
         }
     }
 
     private async void btnEdit_Click(object? sender, RoutedEventArgs e)
     {
-        var selected = dgCities.SelectedItem as jsonCountry;
+        var selected = dgCities.SelectedItem as jsonTown;
 
         var w = new winTownEdit
         {
-            townname = selected.name
+            townname = selected.name, district = selected.district, attr = selected.attr, tg = selected.tg == 1,
+            trunkIndex = selected.trunkIndex, localIndex = selected.localIndex, note = selected.note
         };
 
         var result = await w.ShowDialog<string>(this.parentW);
 
         if (result == "OK")
         {
+            HTTPUtils.PutRequest("locations/towns/" + selected.id, new { name = w.townname,
+                district = w.district, attr = w.attr, tg = w.tg ? 1 : 0, trunkIndex = w.trunkIndex, localIndex = w.localIndex, note = w.note });
+            btnRefresh_Click(null, null);
         }
     }
 

@@ -33,12 +33,12 @@ public partial class ucCountries : UserControl
     /// </summary>
     public Avalonia.Controls.Window? parentW { get; set; }
 
-    public void LoadData()
+    public void LoadData(bool all = false)
     {
         // The design-mode check keeps the previewer from calling the web service; before login the
-        // grid keeps its previous rows.
+        // grid keeps its previous rows. With all, closed countries are listed too.
         if (!Avalonia.Controls.Design.IsDesignMode && HTTPUtils.booLoggedIn) 
-            dgCountries.ItemsSource = HTTPUtils.GetRequest<List<jsonCountry>>("locations/countries");
+            dgCountries.ItemsSource = HTTPUtils.GetRequest<List<jsonCountry>>("locations/countries", all ? "all=true" : "");
     }
 
     /// <summary>
@@ -69,7 +69,8 @@ public partial class ucCountries : UserControl
         var result = await w.ShowDialog<string>(parentW);
         if (result == ("OK"))
          {
-
+            HTTPUtils.PutRequest("locations/countries/" + (dgCountries.SelectedItem as jsonCountry)!.id, new { name = w.RetValue });
+            LoadData();
          }
 
     }
@@ -86,7 +87,8 @@ public partial class ucCountries : UserControl
         var result = await w.ShowDialog<string>(parentW);
         if (result == ("OK"))
          {
-
+            HTTPUtils.PostRequest("locations/countries", new { name = w.RetValue });
+            LoadData();
          }
     }
 
@@ -95,18 +97,27 @@ public partial class ucCountries : UserControl
             var box = MessageBoxManager.GetMessageBoxStandard("Телеграммы", "Удаляем страну " + (dgCountries.SelectedItem as jsonCountry)!.name +"?",
                                     ButtonEnum.YesNo, Icon.Question);
             var ret = await box.ShowAsync();
-            
-
+            if (ret == ButtonResult.Yes)
+            {
+                HTTPUtils.DeleteRequest<jsonCountry>("locations/countries/" + (dgCountries.SelectedItem as jsonCountry)!.id, null);
+                LoadData();
+            }
 
     }
 
     private void btnShowAll_Click(object? sender, RoutedEventArgs e)
     {
-
+        LoadData(true);
     }
 
     private void btnRestore_Click(object? sender, RoutedEventArgs e)
     {
+        // Reopens the selected closed country (listed by Show all).
+        if (dgCountries.SelectedItem is jsonCountry c)
+        {
+            HTTPUtils.PutRequest("locations/countries/" + c.id, new { closed = (object)null });
+            LoadData();
+        }
     }
 
     /// <summary>

@@ -3,6 +3,9 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using System;
+using System.Collections.Generic;
+using GarbeTec.DAO;
+using GarbeTec.Models;
 
 namespace GarbeTec.Views;
 
@@ -19,24 +22,46 @@ public partial class ucPOforCopy : UserControl
     /// </summary>
     public Window parentW { get; set; }
 
+    public void LoadData()
+    {
+        if (!Design.IsDesignMode && HTTPUtils.booLoggedIn)
+            dgPostOffices.ItemsSource = HTTPUtils.GetRequest<List<jsonPOforCopy>>("ref/copyPlaces", "");
+    }
+
+    private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
+    {
+        LoadData();
+    }
+
+    private void dgPostOffices_SelectionChanged(object? sender, SelectionChangedEventArgs e)
+    {
+        btnEdit.IsEnabled = dgPostOffices.SelectedItem != null;
+    }
+
     private async void btnAdd_Click(object? sender, RoutedEventArgs e)
     {
-        Window w = new winPOforCopyEdit();
+        var w = new winPOforCopyEdit();
         string res = await w.ShowDialog<string>(parentW);
 
         // Closing the dialog without a result yields null, which fails this check.
         if (res == "OK")
         {
+            HTTPUtils.PostRequest("ref/copyPlaces", w.GetPlace(new jsonPOforCopy()));
+            LoadData();
         }
     }
 
     private async void btnEdit_Click(object? sender, RoutedEventArgs e)
     {
-        Window w = new winPOforCopyEdit();
+        var selected = dgPostOffices.SelectedItem as jsonPOforCopy;
+        var w = new winPOforCopyEdit();
+        w.SetPlace(selected);
         string res = await w.ShowDialog<string>(parentW);
 
         if (res == "OK")
         {
+            HTTPUtils.PutRequest("ref/copyPlaces/" + selected.id, w.GetPlace(selected));
+            LoadData();
         }
     }
 }

@@ -43,16 +43,29 @@ namespace GarbeTec.Views
         private async void btnAdd_Click(object? sender, RoutedEventArgs e)
         {
             winPostOfficeEdit postOfficeEdit = new winPostOfficeEdit();
-            await postOfficeEdit.ShowDialog(parentW);
-
+            if (await postOfficeEdit.ShowDialog<string>(parentW) == "OK")
+            {
+                HTTPUtils.PostRequest("ref/fgPlaces", postOfficeEdit.GetFGPlace());
+                LoadData();
+            }
         }
 
         private async void btnEdit_Click(object? sender, RoutedEventArgs e)
         {
             winPostOfficeEdit postOfficeEdit = new winPostOfficeEdit();
-            // If no row is selected, null is passed.
+            // Edit is enabled only while a row is selected.
             postOfficeEdit.SetFGPlace(dgPostOffices.SelectedItem as jsonFGPlace);
-            await postOfficeEdit.ShowDialog(parentW);
+            if (await postOfficeEdit.ShowDialog<string>(parentW) == "OK")
+            {
+                var p = postOfficeEdit.GetFGPlace();
+                HTTPUtils.PutRequest("ref/fgPlaces/" + p.id, p);
+                LoadData();
+            }
+        }
+
+        private void dgPostOffices_SelectionChanged(object? sender, SelectionChangedEventArgs e)
+        {
+            btnEdit.IsEnabled = dgPostOffices.SelectedItem != null;
         }
     }
 }

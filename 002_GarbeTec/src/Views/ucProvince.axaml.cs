@@ -54,16 +54,24 @@ public partial class ucProvince : UserControl
     private async void btnEdit_Click(object? sender, RoutedEventArgs e)
     {
         var selected = dgProvince.SelectedItem as jsonProvince;
-        var w = new winProvinceEdit() { provName = selected.name, provName1 = selected.namePrint };
+        var w = new winProvinceEdit() { provName = selected.name, provName1 = selected.namePrint, timeDiff = selected.timeDiff?.ToString() };
         var result = await w.ShowDialog<string>(parentW);
-        if (result == "OK") { }
+        if (result == "OK")
+        {
+            HTTPUtils.PutRequest("locations/provinces/" + selected.id, new { name = w.provName, namePrint = w.provName1, timeDiff = int.TryParse(w.timeDiff, out var td) ? td : 0 });
+            btnRefresh_Click(null, null);
+        }
     }
 
     private async void btnAdd_Click(object? sender, RoutedEventArgs e)
     {
         var w = new winProvinceEdit();
         var result = await w.ShowDialog<string>(parentW);
-        if (result == "OK") { }
+        if (result == "OK")
+        {
+            HTTPUtils.PostRequest("locations/provinces", new { countryId = (cmbCountry.SelectedItem as jsonCountry).id, name = w.provName, namePrint = w.provName1, timeDiff = int.TryParse(w.timeDiff, out var td) ? td : 0 });
+            btnRefresh_Click(null, null);
+        }
     }
 
     private async void btnDelete_Click(object? sender, RoutedEventArgs e)
@@ -71,6 +79,11 @@ public partial class ucProvince : UserControl
         var box = MessageBoxManager.GetMessageBoxStandard("Телеграммы", "Удаляем область " + (dgProvince.SelectedItem as jsonProvince).name + "?",
             ButtonEnum.YesNo, MsBox.Avalonia.Enums.Icon.Question, Avalonia.Controls.WindowStartupLocation.CenterScreen);
         var ret = await box.ShowAsync();
+        if (ret == ButtonResult.Yes)
+        {
+            HTTPUtils.DeleteRequest<jsonProvince>("locations/provinces/" + (dgProvince.SelectedItem as jsonProvince).id, null);
+            btnRefresh_Click(null, null);
+        }
     }
 
     private void DataGrid_SelectionChanged_1(object sender, SelectionChangedEventArgs e)

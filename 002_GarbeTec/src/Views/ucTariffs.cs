@@ -29,10 +29,13 @@ public partial class ucTariffs : UserControl
 
     private async void btnAdd_Click(object? sender, RoutedEventArgs e)
     {
-        Window w = new winTariffEdit();
+        var w = new winTariffEdit() { dtstart = DateTime.Today };
         var result = await w.ShowDialog<string>(parentW);
         if (result == "OK")
-        {              
+        {
+            // Telegram tariffs only are listed here (msgtype 1).
+            DAO.HTTPUtils.PostRequest("tariffs", new { name = w.tarifname, unitId = w.unitId, opened = w.dtstart, serviceId = w.serviceId, msgtypeId = 1 });
+            LoadData();
         }
     }
 
@@ -43,16 +46,20 @@ public partial class ucTariffs : UserControl
         if (selected == null)
             return;
 
-        Window w = new winTariffEdit()
+        var w = new winTariffEdit()
         {
             tarifname = selected.name,
-            units = selected.unit.name,
-            dtstart = selected.opened
+            units = selected.unit?.name,
+            dtstart = selected.opened,
+            tariffId = selected.id,
+            serviceId = selected.defService?.id
         };
 
         var result = await w.ShowDialog<string>(parentW);
         if (result == "OK")
-        {            
+        {
+            DAO.HTTPUtils.PutRequest("tariffs/" + selected.id, new { name = w.tarifname, unitId = w.unitId, opened = w.dtstart, serviceId = w.serviceId });
+            LoadData();
         }
     }
 }

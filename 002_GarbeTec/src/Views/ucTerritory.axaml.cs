@@ -38,8 +38,10 @@ public partial class
         }
     }
 
-    private void LoadData()
+    public void LoadData()
     {
+        if (!Avalonia.Controls.Design.IsDesignMode && HTTPUtils.booLoggedIn)
+            dgTerritories.ItemsSource = HTTPUtils.GetRequest<List<jsonTerritory>>("ref/territories", "");
     }
 
 
@@ -59,6 +61,8 @@ public partial class
         // does not.
         if (result == "OK")
         {
+            HTTPUtils.PostRequest("ref/territories", new { name = w.territoryName, tariffId = w.SelectedTariff?.id });
+            LoadData();
         }
     }
 
@@ -66,10 +70,15 @@ public partial class
     {
         var w = new winTerritiryEdit();
         w.TariffList = HTTPUtils.GetRequest<List<jsonTarif>>("tariffs", "");
+        var selected = dgTerritories.SelectedItem as jsonTerritory;
+        w.territoryName = selected.name;
+        w.SelectedTariff = w.TariffList.Find(x => x.id == selected.tariffId);
 
         var result = await w.ShowDialog<string>(parentW);
         if (result == "OK")
         {
+            HTTPUtils.PutRequest("ref/territories/" + selected.id, new { name = w.territoryName, tariffId = w.SelectedTariff?.id });
+            LoadData();
         }
     }
 }

@@ -30,7 +30,7 @@ public partial class ucTerritoryStruct : UserControl
         if (!Avalonia.Controls.Design.IsDesignMode)
             if (HTTPUtils.booLoggedIn)
             {
-                cmbTerritory.ItemsSource = HTTPUtils.GetRequest<List<jsonCountry>>("locations/countries", "");
+                cmbTerritory.ItemsSource = HTTPUtils.GetRequest<List<jsonTerritory>>("ref/territories", "");
             }
     }
     private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
@@ -45,20 +45,32 @@ public partial class ucTerritoryStruct : UserControl
         // Needs parentW set before any click.
         var result = await w.ShowDialog<string>(parentW);
         if (result == "Add")
-        {
-        }
+            SaveItems(w as winTerritoryStructEdit, false);
     }
     private async void btnEdit_Click(object? sender, RoutedEventArgs e)
     {
         Window w = new winTerritoryStructEdit();
         var result = await w.ShowDialog<string>(parentW);
         if (result == "Exclude")
+            SaveItems(w as winTerritoryStructEdit, true);
+    }
+    /// <summary>
+    /// Adds the names chosen in the dialog to the selected territory, then shows its composition again.
+    /// </summary>
+    private void SaveItems(winTerritoryStructEdit w, bool excluded)
+    {
+        foreach (var item in w.ChosenItems())
         {
+            item.territoryId = (cmbTerritory.SelectedItem as jsonTerritory).id;
+            item.excluded = excluded;
+            HTTPUtils.PostRequest("ref/territoryItems", item);
         }
+        ComboBox_SelectionChanged(null, null);
     }
     private void ComboBox_SelectionChanged(object? sender, SelectionChangedEventArgs e)
     {
-        Debug.WriteLine((cmbTerritory.SelectedItem as jsonCountry)?.name);
-        return;
+        // Replacing the list on a resize also raises this with nothing selected.
+        if (cmbTerritory.SelectedItem is jsonTerritory t)
+            dgStructure.ItemsSource = HTTPUtils.GetRequest<List<jsonTerritoryItem>>("ref/territoryItems", "territoryId=" + t.id);
     }
 }

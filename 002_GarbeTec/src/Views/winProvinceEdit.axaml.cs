@@ -26,7 +26,7 @@ public partial class winProvinceEdit : Window
     }
 
     /// <summary>
-    /// Raw text, never parsed here, so callers must validate the number.
+    /// Raw text, never parsed here; the caller saves a non-number as 0.
     /// </summary>
     public string timeDiff
     {

@@ -19,6 +19,18 @@ namespace GarbeTec.Views
       set => cmbTariff.ItemsSource = value; 
     }
 
+    public string territoryName
+    {
+      get => txtName.Text;
+      set => txtName.Text = value;
+    }
+
+    public jsonTarif SelectedTariff
+    {
+      get => cmbTariff.SelectedItem as jsonTarif;
+      set => cmbTariff.SelectedItem = value;
+    }
+
     private void btnOK_Click(object? sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
       // Close's argument becomes the result the opener's ShowDialog call receives.
