@@ -32,13 +32,12 @@ namespace GarbeTec
         }
         private void Window_Opened(object? sender,EventArgs e)
         {
-            // Refetched on every open, so cmbService has no items until the window is shown. A tariff's
-            // default service is one of its services (all services while a new tariff has none).
-            var services = HTTPUtils.GetRequest<List<jsonTlxService>>("bill/services", "tariffId=" + tariffId);
+            // Refetched on every open, so cmbService has no items until the window is shown. The
+            // tariff's default service is one of the services.
+            var services = HTTPUtils.GetRequest<List<jsonTlxService>>("bill/services", "");
             cmbService.ItemsSource = services;
             cmbService.SelectedItem = services.Find(x => x.id == serviceId);
         }
-        public int? tariffId { get; set; }
         /// <summary>
         /// The default service: set before showing to preselect it, read after OK.
         /// </summary>

@@ -51,7 +51,6 @@ public partial class ucTariffs : UserControl
             tarifname = selected.name,
             units = selected.unit?.name,
             dtstart = selected.opened,
-            tariffId = selected.id,
             serviceId = selected.defService?.id
         };
 
