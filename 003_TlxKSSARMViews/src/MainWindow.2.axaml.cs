@@ -118,9 +118,8 @@ public partial class MainWindow : Window
             // chunks it has.
             totalsum += (decimal)item.full_cost;
         }
-        // Columns cast nullable fields to value types, so a parent row with no creation time,
-        // sending time, channel or cost throws when its cell is read. Child rows never set sended,
-        // chanell_no or the costs, so they depend on these fields having non-null defaults.
+        // Sending time, channel and costs stay nullable: an unsent message has no sending time or
+        // channel, and child rows never set chanell_no or the costs, so those cells stay empty.
         var source1 = new HierarchicalTreeDataGridSource<jsonArchiveItem>(source)
         {
             Columns =
@@ -144,27 +143,27 @@ public partial class MainWindow : Window
             new TextColumn<jsonArchiveItem, System.DateTime>(
                 "Время создания",
                 x => (DateTime)x.created),
-            new TextColumn<jsonArchiveItem, System.DateTime>(
+            new TextColumn<jsonArchiveItem, System.DateTime?>(
                 "Отправлено",
-                x => (DateTime)x.sended),
-            new TextColumn<jsonArchiveItem, int>(
+                x => x.sended),
+            new TextColumn<jsonArchiveItem, int?>(
                 "Канал",
-                x => (int)x.chanell_no),
+                x => x.chanell_no),
             new TextColumn<jsonArchiveItem, string>(
                 "Сектор",
                 x => x.sector),
             new TextColumn<jsonArchiveItem, string>(
                 "Индекс",
                 x => x.tlindex),
-            new TextColumn<jsonArchiveItem, decimal>(
+            new TextColumn<jsonArchiveItem, decimal?>(
                 "По тарифу",
-                x => (decimal)x.tarif_cost),
-             new TextColumn<jsonArchiveItem, decimal>(
+                x => x.tarif_cost),
+             new TextColumn<jsonArchiveItem, decimal?>(
                 "НДС",
-                x => (decimal)x.nds_cost),
-             new TextColumn<jsonArchiveItem, decimal>(
+                x => x.nds_cost),
+             new TextColumn<jsonArchiveItem, decimal?>(
                 "Всего с НДС",
-                x => (decimal)x.full_cost),
+                x => x.full_cost),
               new TextColumn<jsonArchiveItem, string>(
                 "Состояние",
                 x => x.state_name),

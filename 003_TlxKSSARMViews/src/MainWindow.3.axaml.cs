@@ -3,6 +3,7 @@ using Avalonia.Interactivity;
 using System;
 using Avalonia;
 using Avalonia.Controls.Primitives;
+using Avalonia.Data;
 using Avalonia.Layout;
 using Avalonia.Media;
 using Avalonia.Media.Immutable;
@@ -116,10 +117,10 @@ public partial class MainWindow : Window
         filter.Children.Add(dt2);
 
         filter.Children.Add(RightCaption("Статус:", 1, 0));
-        cmbState = Register(nameScope, Place(new ComboBox { Width = 300 }, 1, 1), "cmbState");
+        cmbState = Register(nameScope, Place(new ComboBox { Width = 300, DisplayMemberBinding = new Binding("name") }, 1, 1), "cmbState");
         filter.Children.Add(cmbState);
         filter.Children.Add(RightCaption("Тариф:", 1, 2));
-        cmbTariff = Register(nameScope, Place(new ComboBox { Width = 300 }, 1, 3), "cmbTariff");
+        cmbTariff = Register(nameScope, Place(new ComboBox { Width = 300, DisplayMemberBinding = new Binding("name") }, 1, 3), "cmbTariff");
         filter.Children.Add(cmbTariff);
 
         filter.Children.Add(RightCaption("Место приема:", 2, 0));
@@ -129,7 +130,7 @@ public partial class MainWindow : Window
         cmbPlace.SelectedIndex = 0;
         filter.Children.Add(cmbPlace);
         filter.Children.Add(RightCaption("Регион:", 2, 2));
-        cmbRegion = Register(nameScope, Place(new ComboBox { Width = 300 }, 2, 3), "cmbRegion");
+        cmbRegion = Register(nameScope, Place(new ComboBox { Width = 300, DisplayMemberBinding = new Binding("name") }, 2, 3), "cmbRegion");
         filter.Children.Add(cmbRegion);
 
         filter.Children.Add(RightCaption("Телефон:", 3, 0));
@@ -142,7 +143,7 @@ public partial class MainWindow : Window
         filter.Children.Add(txtSerialNo);
 
         filter.Children.Add(RightCaption("Почта:", 4, 0));
-        cmbFGPlaces = Register(nameScope, Place(new ComboBox { Width = 550, HorizontalAlignment = HorizontalAlignment.Left }, 4, 1), "cmbFGPlaces");
+        cmbFGPlaces = Register(nameScope, Place(new ComboBox { Width = 550, DisplayMemberBinding = new Binding("name"), HorizontalAlignment = HorizontalAlignment.Left }, 4, 1), "cmbFGPlaces");
         // Spans columns 1 to 3 so the 550-wide box can exceed a single 300-wide column without
         // widening it.
         Grid.SetColumnSpan(cmbFGPlaces, 3);
@@ -209,7 +210,7 @@ public partial class MainWindow : Window
         // Notifications and copies
         var copiesTab = JournalTab("Уведомления и копии", out var copiesGrid);
         copiesGrid.Children.Add(Place(new TextBlock { Text = "Состояние:" }, 1, 0));
-        cmbStateCopies = Register(nameScope, Place(new ComboBox { Width = 300 }, 1, 1), "cmbStateCopies");
+        cmbStateCopies = Register(nameScope, Place(new ComboBox { Width = 300, DisplayMemberBinding = new Binding("name") }, 1, 1), "cmbStateCopies");
         copiesGrid.Children.Add(cmbStateCopies);
         copiesGrid.Children.Add(Place(ItemsComboBox(300, "Все сообщения", "Требуется копия", "Без копии"), 1, 3));
         var copiesPanel = CommandPanel();
@@ -232,7 +233,7 @@ public partial class MainWindow : Window
         receiptGrid.Children.Add(Place(ItemsComboBox(300, PlaceItems), 1, 3));
         var receiptPanel = CommandPanel();
         receiptPanel.Children.Add(new TextBlock { Text = "Регион:" });
-        cmbRegionReceipt = Register(nameScope, new ComboBox { Width = 550, HorizontalAlignment = HorizontalAlignment.Left }, "cmbRegionReceipt");
+        cmbRegionReceipt = Register(nameScope, new ComboBox { Width = 550, DisplayMemberBinding = new Binding("name"), HorizontalAlignment = HorizontalAlignment.Left }, "cmbRegionReceipt");
         receiptPanel.Children.Add(cmbRegionReceipt);
         btnReceipt = Register(nameScope, new Button { Content = "Показать" }, "btnReceipt");
         receiptPanel.Children.Add(btnReceipt);
@@ -242,7 +243,7 @@ public partial class MainWindow : Window
         // Printed copies
         var printTab = JournalTab("Печатаемые копии", out var printGrid);
         printGrid.Children.Add(Place(new TextBlock { Text = "Регион:" }, 1, 0));
-        cmbRegionCopies = Register(nameScope, Place(new ComboBox { Width = 300 }, 1, 1), "cmbRegionCopies");
+        cmbRegionCopies = Register(nameScope, Place(new ComboBox { Width = 300, DisplayMemberBinding = new Binding("name") }, 1, 1), "cmbRegionCopies");
         printGrid.Children.Add(cmbRegionCopies);
         printGrid.Children.Add(Place(new TextBlock { Text = "Место приема:" }, 1, 2));
         printGrid.Children.Add(Place(ItemsComboBox(300, PlaceItems), 1, 3));
@@ -259,7 +260,7 @@ public partial class MainWindow : Window
         // Automatic copies
         var autoTab = JournalTab("Автоматические копии", out var autoGrid);
         autoGrid.Children.Add(Place(new TextBlock { Text = "Регион:" }, 1, 0));
-        cmbRegionCopyAuto = Register(nameScope, Place(new ComboBox { Width = 300 }, 1, 1), "cmbRegionCopyAuto");
+        cmbRegionCopyAuto = Register(nameScope, Place(new ComboBox { Width = 300, DisplayMemberBinding = new Binding("name") }, 1, 1), "cmbRegionCopyAuto");
         autoGrid.Children.Add(cmbRegionCopyAuto);
         autoGrid.Children.Add(Place(new TextBlock { Text = "Место приема:" }, 1, 2));
         autoGrid.Children.Add(Place(ItemsComboBox(300, PlaceItems), 1, 3));
@@ -277,7 +278,7 @@ public partial class MainWindow : Window
         var outReceiptsTab = JournalTab("Исходящие квитанции уведомлений", out var outReceiptsGrid);
         AddSerialAndPhoneRow(outReceiptsGrid);
         var outReceiptsPanel = CommandPanel();
-        cmbRegionOutgoingReceipts = Register(nameScope, new ComboBox { Width = 550, HorizontalAlignment = HorizontalAlignment.Left }, "cmbRegionOutgoingReceipts");
+        cmbRegionOutgoingReceipts = Register(nameScope, new ComboBox { Width = 550, DisplayMemberBinding = new Binding("name"), HorizontalAlignment = HorizontalAlignment.Left }, "cmbRegionOutgoingReceipts");
         outReceiptsPanel.Children.Add(cmbRegionOutgoingReceipts);
         btnOutgoingReceipts = Register(nameScope, new Button { Content = "Показать" }, "btnOutgoingReceipts");
         outReceiptsPanel.Children.Add(btnOutgoingReceipts);
@@ -288,7 +289,7 @@ public partial class MainWindow : Window
         var outCopiesTab = JournalTab("Исходящие копии", out var outCopiesGrid);
         AddSerialAndPhoneRow(outCopiesGrid);
         var outCopiesPanel = CommandPanel();
-        cmbRegionCopyOut = Register(nameScope, new ComboBox { Width = 550, HorizontalAlignment = HorizontalAlignment.Left }, "cmbRegionCopyOut");
+        cmbRegionCopyOut = Register(nameScope, new ComboBox { Width = 550, DisplayMemberBinding = new Binding("name"), HorizontalAlignment = HorizontalAlignment.Left }, "cmbRegionCopyOut");
         outCopiesPanel.Children.Add(cmbRegionCopyOut);
         btnOutgoingCopies = Register(nameScope, new Button { Content = "Показать" }, "btnOutgoingCopies");
         outCopiesPanel.Children.Add(btnOutgoingCopies);
@@ -359,7 +360,7 @@ public partial class MainWindow : Window
         filter.Children.Add(new TextBlock { Text = "Место приема:" });
         filter.Children.Add(ItemsComboBox(300, PlaceItems));
         filter.Children.Add(new TextBlock { Text = "Регион:", Margin = new Thickness(10, 5, 5, 5) });
-        cmbRegionZU = Register(nameScope, new ComboBox { Width = 300 }, "cmbRegionZU");
+        cmbRegionZU = Register(nameScope, new ComboBox { Width = 300, DisplayMemberBinding = new Binding("name") }, "cmbRegionZU");
         filter.Children.Add(cmbRegionZU);
         var showButton = new Button { Content = "Показать", Margin = new Thickness(10, 5, 5, 5) };
         showButton.Classes.Add("Green");
