@@ -35,9 +35,10 @@ public class AdminTerritoryTests
     [AvaloniaFact]
     public void TerritoryStruct_AddsCountryAndExcludesTown()
     {
-        var t = HTTPUtils.PostRequest<jsonTerritory>("ref/territories", new { name = Unique("Состав"), tariffId = 1 });
         var uc = new ucTerritoryStruct();
         var win = Host(uc);
+        var t = HTTPUtils.PostRequest<jsonTerritory>("ref/territories", new { name = Unique("Состав"), tariffId = 1 });
+        uc.LoadData();
         var cmb = uc.FindControl<ComboBox>("cmbTerritory")!;
         cmb.SelectedItem = cmb.ItemsSource.Cast<jsonTerritory>().Single(x => x.id == t.id);
 
