@@ -2,6 +2,10 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 using GarbeTec.DAO;
 using GarbeTec.Models;
+using System.Collections.Generic;
+using MsBox.Avalonia;
+using MsBox.Avalonia.Enums;
+using ZenveTor.Models;
 
 namespace ZenveTor;
 
@@ -38,6 +42,17 @@ public partial class ucMassMediaContact : UserControl
         // Returns early in the designer preview and before login.
         if (Avalonia.Controls.Design.IsDesignMode || 
             HTTPUtils.booLoggedIn == false) return;
+        // The chosen outlet stays chosen across reloads; at the start the first one is.
+        var id = (mediaList.SelectedItem as MassMedia)?.id;
+        var media = HTTPUtils.GetRequest<List<MassMedia>>("media/outlets");
+        mediaList.ItemsSource = media;
+        mediaList.SelectedItem = media.Find(m => id == null || m.id == id);
+    }
+
+    private void mediaList_SelectionChanged(object? sender, SelectionChangedEventArgs e)
+    {
+        if (mediaList.SelectedItem is MassMedia m)
+            dgMassMediaContact.ItemsSource = HTTPUtils.GetRequest<List<MassMediaContact>>("media/outlets/contacts", "outletId=" + m.id);
     }
 
     private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
@@ -52,25 +67,43 @@ public partial class ucMassMediaContact : UserControl
 
     private async void btnAdd_Click(object sender, RoutedEventArgs e)
     {
-        Window w = new winMassMediaContact
+        var w = new winMassMediaContact
         {
            
         };
         // The ! only silences the null warning; it does not supply an owner.
-        await w.ShowDialog(this.parentW!);
+        if (await w.ShowDialog<string>(this.parentW!) == "OK")
+            Save(w, new MassMediaContact { outletId = (mediaList.SelectedItem as MassMedia).id });
     }
 
     private async void btnEdit_Click(object sender, RoutedEventArgs e)
     {
-        Window w = new winMassMediaContact
+        var c = dgMassMediaContact.SelectedItem as MassMediaContact;
+        var w = new winMassMediaContact
         {
-                        
+            phone1 = c.phone1, phone2 = c.phone2, fio = c.fio, email = c.email
         };
-        await w.ShowDialog(this.parentW!);
+        if (await w.ShowDialog<string>(this.parentW!) == "OK")
+            Save(w, c);
     }
 
-    private void btnDelete_Click(object sender, RoutedEventArgs e)
+    /// <summary>Creates the contact (id 0) or updates it from the dialog, then reloads the list.</summary>
+    private void Save(winMassMediaContact w, MassMediaContact c)
     {
+        c.phone1 = w.phone1; c.phone2 = w.phone2; c.fio = w.fio; c.email = w.email;
+        if (c.id == 0) HTTPUtils.PostRequest("media/outlets/contacts", c);
+        else HTTPUtils.PutRequest("media/outlets/contacts/" + c.id, c);
+        LoadData();
+    }
 
+    private async void btnDelete_Click(object sender, RoutedEventArgs e)
+    {
+        var c = dgMassMediaContact.SelectedItem as MassMediaContact;
+        var box = MessageBoxManager.GetMessageBoxStandard("Телеграммы", "Удаляем контакт " + c.fio + "?", ButtonEnum.YesNo, Icon.Question);
+        if (await box.ShowAsync() == ButtonResult.Yes)
+        {
+            HTTPUtils.DeleteRequest<MassMediaContact>("media/outlets/contacts/" + c.id, null);
+            LoadData();
+        }
     }
 }

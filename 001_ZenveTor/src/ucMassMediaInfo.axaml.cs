@@ -1,6 +1,10 @@
 using Avalonia.Controls;
 using GarbeTec.DAO;
 using System;
+using System.Collections.Generic;
+using MsBox.Avalonia;
+using MsBox.Avalonia.Enums;
+using ZenveTor.Models;
 
 namespace ZenveTor;
 
@@ -30,7 +34,8 @@ public partial class ucMassMediaInfo : UserControl
     }
     public void LoadData()
     {
-        if(!Avalonia.Controls.Design.IsDesignMode && HTTPUtils.booLoggedIn) { }
+        if(!Avalonia.Controls.Design.IsDesignMode && HTTPUtils.booLoggedIn)
+            dgMassMediaInfo.ItemsSource = HTTPUtils.GetRequest<List<MassMedia>>("media/outlets");
     }
     private void UserControl_SizeChanged(object? sender, Avalonia.Controls.SizeChangedEventArgs e)
     {
@@ -41,18 +46,39 @@ public partial class ucMassMediaInfo : UserControl
     private void btnRefresh_Click(object? sender, Avalonia.Interactivity.RoutedEventArgs e) => LoadData();
     private async void btnAdd_Click(object? sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
-        Window w = new winMassMediaInfo();
+        var w = new winMassMediaInfo();
         // parentW must be set before Add or Edit is clicked, as it becomes the dialog's owner.
-        await w.ShowDialog(parentW);
+        if (await w.ShowDialog<string>(parentW) == "OK")
+            Save(w, new MassMedia());
     }
 
     private async void btnEdit_Click(object? sender, Avalonia.Interactivity.RoutedEventArgs e)
     {
-        Window w = new winMassMediaInfo();
-        await w.ShowDialog(parentW);
+        var m = dgMassMediaInfo.SelectedItem as MassMedia;
+        var w = new winMassMediaInfo { name = m.name, screenName = m.screenName, legalName = m.legalName, tariffId = m.tariffId,
+            regionId = m.regionId, outCount = m.outCount, vat = m.vat, note = m.note };
+        if (await w.ShowDialog<string>(parentW) == "OK")
+            Save(w, m);
     }
 
-    private void btnDelete_Click(object? sender, Avalonia.Interactivity.RoutedEventArgs e)
+    /// <summary>Creates the outlet (id 0) or updates it from the dialog, then reloads the list.</summary>
+    private void Save(winMassMediaInfo w, MassMedia m)
     {
+        m.name = w.name; m.screenName = w.screenName; m.legalName = w.legalName; m.tariffId = w.tariffId;
+        m.regionId = w.regionId; m.outCount = w.outCount; m.vat = w.vat; m.note = w.note;
+        if (m.id == 0) HTTPUtils.PostRequest("media/outlets", m);
+        else HTTPUtils.PutRequest("media/outlets/" + m.id, m);
+        LoadData();
+    }
+
+    private async void btnDelete_Click(object? sender, Avalonia.Interactivity.RoutedEventArgs e)
+    {
+        var m = dgMassMediaInfo.SelectedItem as MassMedia;
+        var box = MessageBoxManager.GetMessageBoxStandard("Телеграммы", "Удаляем издание " + m.name + "?", ButtonEnum.YesNo, Icon.Question);
+        if (await box.ShowAsync() == ButtonResult.Yes)
+        {
+            HTTPUtils.DeleteRequest<MassMedia>("media/outlets/" + m.id, null);
+            LoadData();
+        }
     }
 }

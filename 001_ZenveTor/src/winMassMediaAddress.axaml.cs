@@ -1,4 +1,5 @@
 using Avalonia.Controls;
+using Avalonia.Interactivity;
 
 namespace ZenveTor;
 
@@ -6,7 +7,18 @@ public partial class winMassMediaAddress : Window
 {
     public winMassMediaAddress()
     {
-        // The argument loads the markup, which declares no content yet.
         InitializeComponent(true);
+    }
+
+    public string name { get => txtName.Text; set => txtName.Text = value; }
+
+    private void btnOK_Click(object sender, RoutedEventArgs e)
+    {
+        Close("OK");
+    }
+
+    private void btnCancel_Click(object sender, RoutedEventArgs e)
+    {
+        Close();
     }
 }

@@ -18,6 +18,9 @@ using Avalonia.Controls.Models.TreeDataGrid;
 using Avalonia.Media.Immutable;
 using Avalonia.Platform.Storage;
 using System.Security.Cryptography;
+using System.Collections.Generic;
+using GarbeTec.DAO;
+using GarbeTec.Models;
 
 namespace ZenveTor
 {
@@ -26,6 +29,34 @@ namespace ZenveTor
         public winMassMediaInfo()
         {
             InitializeComponent();
+            if (!Design.IsDesignMode)
+            {
+                // Only advert tariffs (message type 2) apply to media outlets.
+                mediaTariff.ItemsSource = HTTPUtils.GetRequest<List<jsonTarif>>("tariffs", "msgtypeId=2");
+                mediaRegion.ItemsSource = HTTPUtils.GetRequest<List<jsonRegion>>("locations/regions");
+            }
+        }
+
+        public string name { get => mediaName.Text; set => mediaName.Text = value; }
+        public string screenName { get => mediaScreenName.Text; set => mediaScreenName.Text = value; }
+        public string legalName { get => mediaLegalName.Text; set => mediaLegalName.Text = value; }
+        public int? tariffId
+        {
+            get => (mediaTariff.SelectedItem as jsonTarif)?.id;
+            set => mediaTariff.SelectedItem = (mediaTariff.ItemsSource as List<jsonTarif>)?.Find(t => t.id == value);
+        }
+        public int? regionId
+        {
+            get => (mediaRegion.SelectedItem as jsonRegion)?.id;
+            set => mediaRegion.SelectedItem = (mediaRegion.ItemsSource as List<jsonRegion>)?.Find(r => r.id == value);
+        }
+        public string outCount { get => mediaOutCount.Text; set => mediaOutCount.Text = value; }
+        public string vat { get => mediaVAT.Text; set => mediaVAT.Text = value; }
+        public string note { get => mediaNote.Text; set => mediaNote.Text = value; }
+
+        private void btnOK_Click(object? sender, RoutedEventArgs e)
+        {
+            Close("OK");
         }
 
         /// <summary>

@@ -1,5 +1,8 @@
 using Avalonia.Controls;
 using Avalonia.Interactivity;
+using System.Collections.Generic;
+using GarbeTec.DAO;
+using ZenveTor.Models;
 
 namespace ZenveTor;
 
@@ -8,6 +11,21 @@ public partial class winMassMediaRubrics : Window
     public winMassMediaRubrics()
     {
         InitializeComponent();
+        if (!Design.IsDesignMode)
+            rubricInnerList.ItemsSource = HTTPUtils.GetRequest<List<Rubric>>("media/rubrics");
+    }
+
+    public string name { get => rubricName.Text; set => rubricName.Text = value; }
+    public string mark { get => rubricMark.Text; set => rubricMark.Text = value; }
+    public int? rubricId
+    {
+        get => (rubricInnerList.SelectedItem as Rubric)?.id;
+        set => rubricInnerList.SelectedItem = (rubricInnerList.ItemsSource as List<Rubric>)?.Find(r => r.id == value);
+    }
+
+    private void btnOK_Click(object sender, RoutedEventArgs e)
+    {
+        Close("OK");
     }
 
     /// <summary>

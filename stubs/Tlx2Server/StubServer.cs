@@ -149,6 +149,7 @@ public static class StubServer
         Reference.Map(app, store);
         Calls.Map(app, store);
         Messages.Map(app, store);
+        Media.Map(app, store);
         return app;
     }
 
