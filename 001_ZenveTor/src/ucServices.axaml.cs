@@ -3,6 +3,11 @@ using Avalonia.Controls;
 using Avalonia.Interactivity;
 using Avalonia.Markup.Xaml;
 using GarbeTec.DAO;
+using System.Collections.Generic;
+using GarbeTec.Models;
+using MsBox.Avalonia;
+using MsBox.Avalonia.Enums;
+using ZenveTor.Models;
 
 namespace ZenveTor;
 
@@ -38,6 +43,17 @@ public partial class ucServices : UserControl
             return;
         if (!HTTPUtils.booLoggedIn)
             return;
+        // The advert tariffs (message type 2); the chosen one stays chosen across reloads.
+        var id = (mediaList.SelectedItem as jsonTarif)?.id;
+        var tariffs = HTTPUtils.GetRequest<List<jsonTarif>>("tariffs", "msgtypeId=2");
+        mediaList.ItemsSource = tariffs;
+        mediaList.SelectedItem = tariffs.Find(t => id == null || t.id == id);
+    }
+
+    private void mediaList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+    {
+        if (mediaList.SelectedItem is jsonTarif t)
+            dgServices.ItemsSource = HTTPUtils.GetRequest<List<MediaService>>("media/services", "tariffId=" + t.id);
     }
 
     private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
@@ -54,17 +70,35 @@ public partial class ucServices : UserControl
     private async void btnAdd_Click(object sender, RoutedEventArgs e)
     {
         var w = new winServices();
-        await w.ShowDialog(parentW);
+        if (await w.ShowDialog<string>(parentW) == "OK")
+            Save(w, new MediaService { tariffId = (int)(mediaList.SelectedItem as jsonTarif).id });
     }
 
     private async void btnEdit_Click(object sender, RoutedEventArgs e)
     {
-        var w = new winServices();
-        await w.ShowDialog(parentW);
+        var s = dgServices.SelectedItem as MediaService;
+        var w = new winServices { name = s.name, mark = s.mark };
+        if (await w.ShowDialog<string>(parentW) == "OK")
+            Save(w, s);
     }
 
-    private void btnDelete_Click(object sender, RoutedEventArgs e)
+    /// <summary>Creates the service (id 0) or updates it from the dialog, then reloads the list.</summary>
+    private void Save(winServices w, MediaService s)
     {
-        
+        s.name = w.name; s.mark = w.mark;
+        if (s.id == 0) HTTPUtils.PostRequest("media/services", s);
+        else HTTPUtils.PutRequest("media/services/" + s.id, s);
+        LoadData();
+    }
+
+    private async void btnDelete_Click(object sender, RoutedEventArgs e)
+    {
+        var s = dgServices.SelectedItem as MediaService;
+        var box = MessageBoxManager.GetMessageBoxStandard("Телеграммы", "Удаляем услугу " + s.name + "?", ButtonEnum.YesNo, Icon.Question);
+        if (await box.ShowAsync() == ButtonResult.Yes)
+        {
+            HTTPUtils.DeleteRequest<MediaService>("media/services/" + s.id, null);
+            LoadData();
+        }
     }
 }

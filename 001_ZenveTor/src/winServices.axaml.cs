@@ -9,6 +9,14 @@ public partial class winServices : Window
     {
         InitializeComponent();
     }
+
+    public string name { get => serviceName.Text; set => serviceName.Text = value; }
+    public string mark { get => serviceMark.Text; set => serviceMark.Text = value; }
+
+    private void btnOK_Click(object sender, RoutedEventArgs e)
+    {
+        Close("OK");
+    }
     private void btnCancel_Click(object sender, RoutedEventArgs e)
     {
         // Closing without a result makes an awaited ShowDialog return its default.
