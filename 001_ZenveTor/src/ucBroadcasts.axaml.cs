@@ -2,6 +2,8 @@ using Avalonia;
 using Avalonia.Controls;
 using Avalonia.Interactivity;
 using GarbeTec.DAO;
+using System.Collections.Generic;
+using ZenveTor.Models;
 
 namespace ZenveTor;
 
@@ -18,6 +20,8 @@ public partial class ucBroadcasts : UserControl
         // signed-out session loads anything.
         if (!Avalonia.Controls.Design.IsDesignMode && HTTPUtils.booLoggedIn)
         {
+            dgAddress.ItemsSource = HTTPUtils.GetRequest<List<DeliveryAddress>>("media/deliveryAddresses");
+            dgBroadcasts.ItemsSource = HTTPUtils.GetRequest<List<Broadcast>>("media/broadcasts");
         }
     }
 

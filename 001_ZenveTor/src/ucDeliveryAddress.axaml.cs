@@ -8,6 +8,9 @@ using Avalonia.Threading;
 using Avalonia.Layout;
 using GarbeTec.DAO;
 using ZenveTor.Models;
+using System.Collections.Generic;
+using MsBox.Avalonia;
+using MsBox.Avalonia.Enums;
 
 namespace ZenveTor;
 
@@ -42,6 +45,7 @@ public partial class ucDeliveryAddress : UserControl
         // Skipped in the designer previewer and before login.
         if ((!Avalonia.Controls.Design.IsDesignMode) && (HTTPUtils.booLoggedIn))
         {
+            dgAddress.ItemsSource = HTTPUtils.GetRequest<List<DeliveryAddress>>("media/deliveryAddresses");
         }
     }
 
@@ -59,18 +63,37 @@ public partial class ucDeliveryAddress : UserControl
     private async  void btnAdd_Click(object sender, RoutedEventArgs e)
     {
         var w = new winDeliveryAddress();
-        await w.ShowDialog(parentW);
+        if (await w.ShowDialog<string>(parentW) == "OK")
+            Save(w, new DeliveryAddress());
     }
 
     private async void btnEdit_Click(object sender, RoutedEventArgs e)
     {
-        var w = new winDeliveryAddress();
-        await w.ShowDialog(parentW);
-
+        var a = dgAddress.SelectedItem as DeliveryAddress;
+        var w = new winDeliveryAddress { name = a.name, email = a.email, copy = a.copy, encoding = a.encoding, lineBreak = a.lineBreak, templateId = a.templateId, secondary = a.secondary,
+            attachment = a.attachment, lineLength = a.lineLength, packSize = a.packSize, subject = a.subject, extension = a.extension, comment = a.comment, text = a.text };
+        if (await w.ShowDialog<string>(parentW) == "OK")
+            Save(w, a);
     }
 
-    private void btnDelete_Click(object sender, RoutedEventArgs e)
+    /// <summary>Creates the address (id 0) or updates it from the dialog, then reloads the list.</summary>
+    private void Save(winDeliveryAddress w, DeliveryAddress a)
     {
+        a.name = w.name; a.email = w.email; a.copy = w.copy; a.encoding = w.encoding; a.lineBreak = w.lineBreak; a.templateId = w.templateId; a.secondary = w.secondary;
+        a.attachment = w.attachment; a.lineLength = w.lineLength; a.packSize = w.packSize; a.subject = w.subject; a.extension = w.extension; a.comment = w.comment; a.text = w.text;
+        if (a.id == 0) HTTPUtils.PostRequest("media/deliveryAddresses", a);
+        else HTTPUtils.PutRequest("media/deliveryAddresses/" + a.id, a);
+        LoadData();
+    }
 
+    private async void btnDelete_Click(object sender, RoutedEventArgs e)
+    {
+        var a = dgAddress.SelectedItem as DeliveryAddress;
+        var box = MessageBoxManager.GetMessageBoxStandard("Телеграммы", "Удаляем адрес доставки " + a.name + "?", ButtonEnum.YesNo, Icon.Question);
+        if (await box.ShowAsync() == ButtonResult.Yes)
+        {
+            HTTPUtils.DeleteRequest<DeliveryAddress>("media/deliveryAddresses/" + a.id, null);
+            LoadData();
+        }
     }
 }

@@ -6,6 +6,10 @@ using System;
 using GarbeTec.DAO;
 using System.Text.Json;
 using System.Net.Http.Json;
+using System.Collections.Generic;
+using MsBox.Avalonia;
+using MsBox.Avalonia.Enums;
+using ZenveTor.Models;
 namespace ZenveTor
 {
     public partial class ucDeliveryTime : UserControl
@@ -42,9 +46,20 @@ namespace ZenveTor
             {
                 if (HTTPUtils.booLoggedIn)
                 {
+                    // The delivery addresses; the chosen one stays chosen across reloads.
+                    var id = (tarifList.SelectedItem as DeliveryAddress)?.id;
+                    var addresses = HTTPUtils.GetRequest<List<DeliveryAddress>>("media/deliveryAddresses");
+                    tarifList.ItemsSource = addresses;
+                    tarifList.SelectedItem = addresses.Find(a => id == null || a.id == id);
                 }
             }
 
+        }
+
+        private void tarifList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        {
+            if (tarifList.SelectedItem is DeliveryAddress a)
+                dgTimes.ItemsSource = HTTPUtils.GetRequest<List<DeliveryTime>>("media/deliveryTimes", "deliveryAddressId=" + a.id);
         }
 
         /// <summary>
@@ -63,20 +78,38 @@ namespace ZenveTor
 
         private async void btnAdd_Click(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
-            Window w = new winDeliveryTime();
+            var w = new winDeliveryTime();
             // parentW must be set by the host before Add is pressed; the dialog is modal to it.
-            await w.ShowDialog(parentW);
+            if (await w.ShowDialog<string>(parentW) == "OK")
+                Save(w, new DeliveryTime { deliveryAddressId = (tarifList.SelectedItem as DeliveryAddress).id });
         }
 
         private async void btnEdit_Click(object sender, Avalonia.Interactivity.RoutedEventArgs e)
         {
-            Window w = new winDeliveryTime();
-            await w.ShowDialog(parentW);
+            var t = dgTimes.SelectedItem as DeliveryTime;
+            var w = new winDeliveryTime { day = t.day, time = t.time, note = t.note };
+            if (await w.ShowDialog<string>(parentW) == "OK")
+                Save(w, t);
         }
 
-        private void btnDelete_Click(object sender, Avalonia.Interactivity.RoutedEventArgs e)
+        /// <summary>Creates the send time (id 0) or updates it from the dialog, then reloads the list.</summary>
+        private void Save(winDeliveryTime w, DeliveryTime t)
         {
+            t.day = w.day; t.time = w.time; t.note = w.note;
+            if (t.id == 0) HTTPUtils.PostRequest("media/deliveryTimes", t);
+            else HTTPUtils.PutRequest("media/deliveryTimes/" + t.id, t);
+            LoadData();
+        }
 
+        private async void btnDelete_Click(object sender, Avalonia.Interactivity.RoutedEventArgs e)
+        {
+            var t = dgTimes.SelectedItem as DeliveryTime;
+            var box = MessageBoxManager.GetMessageBoxStandard("Телеграммы", "Удаляем время доставки " + t.day + " " + t.time + "?", ButtonEnum.YesNo, Icon.Question);
+            if (await box.ShowAsync() == ButtonResult.Yes)
+            {
+                HTTPUtils.DeleteRequest<DeliveryTime>("media/deliveryTimes/" + t.id, null);
+                LoadData();
+            }
         }
     }
 }

@@ -9,6 +9,10 @@ using System.Diagnostics.CodeAnalysis;
 using System.Text.Json;
 using GarbeTec.DAO;
 using GarbeTec.Models;
+using System.Collections.Generic;
+using MsBox.Avalonia;
+using MsBox.Avalonia.Enums;
+using ZenveTor.Models;
 
 namespace ZenveTor;
 
@@ -43,7 +47,18 @@ public partial class ucFormattingTemplates : UserControl
         if (Design.IsDesignMode) return;
         if (HTTPUtils.booLoggedIn)
         {
+            // The delivery addresses; the chosen one stays chosen across reloads.
+            var id = (tarifList.SelectedItem as DeliveryAddress)?.id;
+            var addresses = HTTPUtils.GetRequest<List<DeliveryAddress>>("media/deliveryAddresses");
+            tarifList.ItemsSource = addresses;
+            tarifList.SelectedItem = addresses.Find(a => id == null || a.id == id);
         }
+    }
+
+    private void tarifList_SelectionChanged(object? sender, SelectionChangedEventArgs e)
+    {
+        if (tarifList.SelectedItem is DeliveryAddress a)
+            dgTimes.ItemsSource = HTTPUtils.GetRequest<List<FormattingTemplate>>("media/templates", "deliveryAddressId=" + a.id);
     }
 
     /// <summary>
@@ -65,17 +80,36 @@ public partial class ucFormattingTemplates : UserControl
         var w = new winFormattingTemplate();
 
         // Modal to parentW, which the host must set first.
-        await w.ShowDialog(parentW);
+        if (await w.ShowDialog<string>(parentW) == "OK")
+            Save(w, new FormattingTemplate { deliveryAddressId = (tarifList.SelectedItem as DeliveryAddress).id });
     }
 
     private async void btnEdit_Click(object? sender, RoutedEventArgs e)
     {
-        var w = new winFormattingTemplate();
+        var t = dgTimes.SelectedItem as FormattingTemplate;
+        var w = new winFormattingTemplate { name = t.name, note = t.note, template = t.template };
 
-        await w.ShowDialog(parentW);
+        if (await w.ShowDialog<string>(parentW) == "OK")
+            Save(w, t);
     }
 
-    private void btnDelete_Click(object? sender, RoutedEventArgs e)
+    /// <summary>Creates the template (id 0) or updates it from the dialog, then reloads the list.</summary>
+    private void Save(winFormattingTemplate w, FormattingTemplate t)
     {
+        t.name = w.name; t.note = w.note; t.template = w.template;
+        if (t.id == 0) HTTPUtils.PostRequest("media/templates", t);
+        else HTTPUtils.PutRequest("media/templates/" + t.id, t);
+        LoadData();
+    }
+
+    private async void btnDelete_Click(object? sender, RoutedEventArgs e)
+    {
+        var t = dgTimes.SelectedItem as FormattingTemplate;
+        var box = MessageBoxManager.GetMessageBoxStandard("Телеграммы", "Удаляем шаблон " + t.name + "?", ButtonEnum.YesNo, Icon.Question);
+        if (await box.ShowAsync() == ButtonResult.Yes)
+        {
+            HTTPUtils.DeleteRequest<FormattingTemplate>("media/templates/" + t.id, null);
+            LoadData();
+        }
     }
 }
