@@ -149,11 +149,8 @@ public static class StubServer
         Reference.Map(app, store);
         Calls.Map(app, store);
         Messages.Map(app, store);
-<<<<<<< HEAD
         Media.Map(app, store);
-=======
         Archive.Map(app, store);
->>>>>>> main
         return app;
     }
 
