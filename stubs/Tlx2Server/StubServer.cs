@@ -149,6 +149,9 @@ public static class StubServer
         Reference.Map(app, store);
         Calls.Map(app, store);
         Messages.Map(app, store);
+        Media.Map(app, store);
+        Archive.Map(app, store);
+        Admin.Map(app, store);
         return app;
     }
 
