@@ -312,7 +312,7 @@ public partial class MainWindow : Window
             cmbRegions.SelectedItem = cmbRegions.ItemsSource.Cast<jsonRegion>().FirstOrDefault(x => x.id == currentCallInfo.regionId);
             tiTelex.IsEnabled = true;
 
-            btnQueueEdit.IsEnabled = true;
+            btnQueueEdit.IsEnabled = tdgQueue.RowSelection?.Count > 0;
             btnCallClear.IsVisible = true;
         }
     }
