@@ -277,12 +277,16 @@ public class OperatorJobTests
         Register(m, "Д-1001");
         FindTown(m, "Химки");
         string credit = Unique(), advance = Unique();
+        Type(m, "txtAddressee", "ПЕТРОВУ");
+        Type(m, "txtTlxNote", "вручить лично");
         var review = Create(m, "ПОЗДРАВЛЯЮ " + credit);
         Assert.Contains("ПОЗДРАВЛЯЮ " + credit, C<TextBox>(review, "txtTlxText").Text);
+        Assert.Equal("ВРУЧИТЬ ЛИЧНО", C<TextBox>(review, "txtTlxNote").Text);
         Assert.Contains("2", C<TextBlock>(review, "txtWordCount").Text);
         Assert.Equal(9m, C<DataGrid>(review, "dgCharges").ItemsSource.Cast<BillChargeDetail>().Sum(l => l.billCost));
         Send(review);
         Assert.False(review.IsVisible);
+        Assert.All(new[] { "txtTlxText", "txtAddressee", "txtTlxNote", "txtTlxCode" }, t => Assert.Equal("", C<TextBox>(m, t).Text));
 
         Register(m, "", "4991234567");
         Assert.Equal("АВАНС", C<TextBlock>(m, "txtPayMethod").Text);

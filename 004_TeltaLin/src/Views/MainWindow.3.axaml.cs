@@ -435,7 +435,15 @@ public partial class MainWindow : Window
 
         if (dialogResult == "OK")
         {
-
+            txtTlxText.Text = "";
+            txtAddressee.Text = "";
+            txtAddress.Text = "";
+            txtPostCode.Text = "";
+            txtTlxCode.Text = "";
+            txtDelivery.Text = "";
+            txtReceipt.Text = "";
+            txtTlxNote.Text = "";
+            txtSignedBy.Text = "";
         }
     }
 

@@ -38,7 +38,7 @@ namespace TeltaLin.Views
                     foreach (var t in _msg.chunks)
                         txtTlxText.Text += t.fullText + "\r\n-----------------------------------------\r\n";
                     txtReceipt.Text = _msg.notification;
-                    txtTlxNote.Text = _msg.fgnote;
+                    txtTlxNote.Text = _msg.note;
                     // Billed words summed across all chunks, e.g. chunks of 12 and 8 words show
                     // 20.
                     txtWordCount.Text = "Количество тарифицированных слов: " + _msg.chunks.Sum((x) => x.words);
@@ -47,7 +47,7 @@ namespace TeltaLin.Views
                     foreach (var t in _msg.chunks)
                         txtTlxText.Text += t.fullText + "\r\n-----------------------------------------\r\n";
                     txtReceipt.Text = _msg.notification;
-                    txtTlxNote.Text = _msg.fgnote;
+                    txtTlxNote.Text = _msg.note;
                     txtWordCount.Text = "Количество тарифицированных слов: " + _msg.chunks.Sum((x) => x.words);
                     break;
             }
