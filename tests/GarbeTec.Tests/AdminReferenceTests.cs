@@ -7,7 +7,7 @@ using static GarbeTec.Tests.TestEnv;
 
 namespace GarbeTec.Tests;
 
-/// <summary>Countries, provinces, towns, post offices and tariffs are saved through their screens.</summary>
+/// <summary>Countries, provinces, towns, post offices and tariffs are saved through their screens; services are found by kinds.</summary>
 public class AdminReferenceTests
 {
     /// <summary>Signs in and shows the screen in a window, as MainWindow hosts it.</summary>
@@ -15,7 +15,7 @@ public class AdminReferenceTests
     {
         HTTPUtils.DoLogin("oper1", "oper1pass");
         var w = new Window { Content = uc, Width = 1200, Height = 700 };
-        uc.GetType().GetProperty("parentW")!.SetValue(uc, w);
+        uc.GetType().GetProperty("parentW")?.SetValue(uc, w);
         w.Show();
         Pump();
         return w;
@@ -157,6 +157,25 @@ public class AdminReferenceTests
         Answer("OK");
         var row = Rows<jsonTarif>(uc, "dgTariffs").Single(t => t.name == name + "!");
         Assert.Equal(("Символ", "Срочная", DateTime.Today), (row.unit.name, row.defService.name, row.opened));
+        win.Close();
+    }
+
+    [AvaloniaFact]
+    public void Services_OptionNarrowsTheCategorysServices_DeselectingListsThemAgain()
+    {
+        var uc = new ucServices();
+        var win = Host(uc);
+        var tariff = uc.FindControl<ComboBox>("cmbTarif")!;
+        tariff.SelectedItem = tariff.ItemsSource.Cast<jsonTarif>().First(t => t.name == "Телеграмма по России");
+        uc.FindControl<ComboBox>("cmbTlxCategory")!.SelectedIndex = 1;
+        var services = uc.FindControl<ListBox>("lbServices")!;
+        IEnumerable<string> Names() => services.ItemsSource!.Cast<TlxService>().Select(s => s.name);
+        Assert.Equal(new[] { "Срочная", "Срочная, уведомление", "Срочная, копия" }, Names());
+        var kinds = uc.FindControl<ListBox>("lbKindAvailable")!;
+        kinds.SelectedItems!.Add(kinds.ItemsSource!.Cast<jsonSvcKind>().First(k => k.name == "уведомление"));
+        Assert.Equal(new[] { "Срочная, уведомление" }, Names());
+        kinds.SelectedItems.Clear();
+        Assert.Equal(new[] { "Срочная", "Срочная, уведомление", "Срочная, копия" }, Names());
         win.Close();
     }
 }

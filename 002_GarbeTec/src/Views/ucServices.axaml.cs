@@ -78,10 +78,7 @@ public partial class ucServices : UserControl
 
     private void lbKindAvailable_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-        if (lbKindAvailable.SelectedItems.Count > 0)
-        {
-            FilterServices();
-        }
+        FilterServices();
     }
 
     private void FilterServices()
