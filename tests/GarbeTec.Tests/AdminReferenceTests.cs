@@ -24,6 +24,8 @@ public class AdminReferenceTests
     internal static List<T> Rows<T>(UserControl uc, string grid) => uc.FindControl<DataGrid>(grid)!.ItemsSource.Cast<T>().ToList();
     internal static void Press(UserControl uc, string button) => Click(uc.FindControl<Button>(button)!);
     internal static string Unique(string s) => s + " " + Guid.NewGuid().ToString("N")[..6];
+    /// <summary>Resizes the host window as the user does.</summary>
+    internal static void Resize(Window w) { w.Width += 100; Pump(); }
 
     [AvaloniaFact]
     public void Countries_AddRenameDeleteShowAllRestore()
@@ -60,6 +62,9 @@ public class AdminReferenceTests
         var win = Host(uc);
         var cmb = uc.FindControl<ComboBox>("cmbCountry")!;
         cmb.SelectedItem = cmb.ItemsSource.Cast<jsonCountry>().First(c => c.name == "Казахстан");
+        Resize(win);
+        Assert.Equal("Казахстан", (cmb.SelectedItem as jsonCountry)?.name);
+        Assert.NotEmpty(Rows<jsonProvince>(uc, "dgProvince"));
         string name = Unique("Область");
         Press(uc, "btnAdd");
         var d = Dialog<winProvinceEdit>(win);
@@ -92,6 +97,9 @@ public class AdminReferenceTests
         country.SelectedItem = country.ItemsSource.Cast<jsonCountry>().First(c => c.name == "Россия");
         var province = uc.FindControl<ComboBox>("cmbProvince")!;
         province.SelectedItem = province.ItemsSource.Cast<jsonProvince>().First(p => p.name == "Новосибирская область");
+        Resize(win);
+        Assert.Equal("Новосибирская область", (province.SelectedItem as jsonProvince)?.name);
+        Assert.NotEmpty(Rows<jsonTown>(uc, "dgCities"));
         string name = Unique("Посёлок");
         Press(uc, "btnAdd");
         var d = Dialog<winTownEdit>(win);
@@ -164,18 +172,40 @@ public class AdminReferenceTests
     public void Services_OptionNarrowsTheCategorysServices_DeselectingListsThemAgain()
     {
         var uc = new ucServices();
+        string plain = Unique("Тариф без категорий");
+        HTTPUtils.DoLogin("oper1", "oper1pass");
+        var t = HTTPUtils.PostRequest<jsonTarif>("tariffs", new { name = plain, unitId = 1, msgtypeId = 1 });
+        HTTPUtils.PostRequest("bill/services", new { tariffId = t.id, name = "уведомление", kinds = new[] { 3 } });
         var win = Host(uc);
         var tariff = uc.FindControl<ComboBox>("cmbTarif")!;
-        tariff.SelectedItem = tariff.ItemsSource.Cast<jsonTarif>().First(t => t.name == "Телеграмма по России");
-        uc.FindControl<ComboBox>("cmbTlxCategory")!.SelectedIndex = 1;
         var services = uc.FindControl<ListBox>("lbServices")!;
         IEnumerable<string> Names() => services.ItemsSource!.Cast<TlxService>().Select(s => s.name);
+        // A tariff with no required categories lists all its services.
+        tariff.SelectedItem = tariff.ItemsSource.Cast<jsonTarif>().First(t => t.name == plain);
+        Assert.Equal(new[] { "уведомление" }, Names());
+        tariff.SelectedItem = tariff.ItemsSource.Cast<jsonTarif>().First(t => t.name == "Телеграмма по России");
+        uc.FindControl<ComboBox>("cmbTlxCategory")!.SelectedIndex = 1;
+        Resize(win);
+        Assert.Equal("Телеграмма по России", (tariff.SelectedItem as jsonTarif)?.name);
         Assert.Equal(new[] { "Срочная", "Срочная, уведомление", "Срочная, копия" }, Names());
         var kinds = uc.FindControl<ListBox>("lbKindAvailable")!;
         kinds.SelectedItems!.Add(kinds.ItemsSource!.Cast<jsonSvcKind>().First(k => k.name == "уведомление"));
         Assert.Equal(new[] { "Срочная, уведомление" }, Names());
         kinds.SelectedItems.Clear();
         Assert.Equal(new[] { "Срочная", "Срочная, уведомление", "Срочная, копия" }, Names());
+        win.Close();
+    }
+
+    [AvaloniaFact]
+    public void KindsCost_TariffListsItsOptionalKinds_ResizeKeepsThem()
+    {
+        var uc = new ucKindsCost();
+        var win = Host(uc);
+        var tariff = uc.FindControl<ComboBox>("cmbKindsTariff")!;
+        tariff.SelectedItem = tariff.ItemsSource.Cast<jsonTarif>().First(t => t.name == "Телеграмма в СНГ");
+        Resize(win);
+        Assert.Equal("Телеграмма в СНГ", (tariff.SelectedItem as jsonTarif)?.name);
+        Assert.Equal(new[] { "уведомление" }, uc.FindControl<ComboBox>("cmbKinds")!.ItemsSource.Cast<jsonSvcKind>().Select(k => k.name));
         win.Close();
     }
 }

@@ -18,11 +18,11 @@ public partial class ucCatKInds : UserControl
 
     private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
     {
-        // Designer previews skip the web request.
-        if (Design.IsDesignMode)
+        // Designer previews skip the web request; a resize keeps the chosen tariff.
+        if (Design.IsDesignMode || cmbTariffCat.ItemsSource != null)
             return;
 
-        // Fetches tariffs again on each resize, keeping only message type 1.
+        // Fetches tariffs on the first layout, keeping only message type 1.
         cmbTariffCat.ItemsSource = HTTPUtils.GetRequest<List<jsonTarif>>("tariffs", "").Where(x => x.msgtype.id == 1);
     }
 }

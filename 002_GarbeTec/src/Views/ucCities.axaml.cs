@@ -48,12 +48,13 @@ public partial class ucCities : UserControl
     }
 
     /// <summary>
-    /// Runs on every size change, so each resize fetches the countries again and empties the towns
-    /// table.
+    /// Loads the countries on the first layout only, so a resize keeps the chosen country,
+    /// province and towns.
     /// </summary>
     private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
     {
-        LoadData();
+        if (cmbCountry.ItemsSource == null)
+            LoadData();
     }
 
     private void LoadData()

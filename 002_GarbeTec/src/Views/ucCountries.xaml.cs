@@ -42,12 +42,12 @@ public partial class ucCountries : UserControl
     }
 
     /// <summary>
-    /// Runs on every resize, not only the first layout, so each size change refetches the list from
-    /// the web service and replaces the grid's rows.
+    /// Loads on the first layout only, so a resize keeps the rows shown and the one chosen.
     /// </summary>
     private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
     {
-        LoadData();
+        if (dgCountries.ItemsSource == null)
+            LoadData();
     }
 
    

@@ -15,9 +15,11 @@ public partial class ucFees : UserControl
 
     private void UserControl_SizeChanged(object? sender, Avalonia.Controls.SizeChangedEventArgs e)
     {
+        if (cmbKindsTariff.ItemsSource != null)
+            return;
         try
         {
-            // Runs on every resize, refetching tariffs and replacing the picker items.
+            // Runs on the first layout only, so a resize keeps the chosen tariff.
             cmbKindsTariff.ItemsSource = HTTPUtils.GetRequest<System.Collections.Generic.List<Models.jsonTarif>>("tariffs", "").Where( x => x.msgtype.id == 1 );
         }
         catch (Exception ex)

@@ -22,9 +22,9 @@ public partial class ucKindsCost : UserControl
 
     private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
     {
-        if (Design.IsDesignMode) return;
-        // Runs on every size change, so tariffs are requested again each time; only those with
+        // Loads on the first layout only, so a resize keeps the chosen tariff; only those with
         // msgtype id 1 are listed.
+        if (Design.IsDesignMode || cmbKindsTariff.ItemsSource != null) return;
         cmbKindsTariff.ItemsSource = HTTPUtils.GetRequest<List<jsonTarif>>("tariffs").Where(x => x.msgtype.id == 1);
     }
 

@@ -30,7 +30,8 @@ public partial class ucPOforCopy : UserControl
 
     private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
     {
-        LoadData();
+        if (dgPostOffices.ItemsSource == null)
+            LoadData();
     }
 
     private void dgPostOffices_SelectionChanged(object? sender, SelectionChangedEventArgs e)

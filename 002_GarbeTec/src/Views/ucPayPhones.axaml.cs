@@ -28,7 +28,8 @@ namespace GarbeTec.Views
 
         private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
         {
-            LoadData();
+            if (dgPayPhones.ItemsSource == null)
+                LoadData();
         }
 
         private void dgPayPhones_SelectionChanged(object? sender, SelectionChangedEventArgs e)

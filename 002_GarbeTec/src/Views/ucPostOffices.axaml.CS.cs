@@ -27,12 +27,12 @@ namespace GarbeTec.Views
         }
 
         /// <summary>
-        /// This fires on first layout, so the list first loads here, and every later resize fetches
-        /// it again.
+        /// This fires on first layout, so the list first loads here; a later resize keeps it.
         /// </summary>
         private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
         {
-            LoadData();
+            if (dgPostOffices.ItemsSource == null)
+                LoadData();
         }
 
         private void Button_Click(object? sender, RoutedEventArgs e)

@@ -28,8 +28,9 @@ public partial class ucProvince : UserControl
 
     private void UserControl_SizeChanged(object sender, Avalonia.Controls.SizeChangedEventArgs e)
     {
-        // Every resize re-requests the country list and empties the province grid.
-        LoadData();
+        // Loads on the first layout only; a resize keeps the chosen country and its provinces.
+        if (cmbCountry.ItemsSource == null)
+            LoadData();
     }
 
     void LoadData()

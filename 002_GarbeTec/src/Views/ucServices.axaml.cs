@@ -21,8 +21,9 @@ public partial class ucServices : UserControl
     }
     private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
     {
-        // Runs on every resize, so the tariff list is fetched and reassigned each time.
-        LoadData();
+        // Loads on the first layout only; a resize keeps the chosen tariff.
+        if (cmbTarif.ItemsSource == null)
+            LoadData();
     }   
 
     private void LoadData()
@@ -83,6 +84,9 @@ public partial class ucServices : UserControl
 
     private void FilterServices()
     {
+        // A tariff with no required categories leaves the category unselected: all its services stay listed.
+        if (cmbTlxCategory.SelectedItem == null)
+            return;
         List<string> lsKinds = new List<string>();
         if (lbKindAvailable.SelectedItems.Count > 0)
         {

@@ -21,9 +21,13 @@ public partial class ucTariffs : UserControl
     }
 
     /// <summary>
-    /// Every size change fetches the whole tariff list from the service again.
+    /// The first layout fetches the whole tariff list from the service; a later resize keeps it.
     /// </summary>
-    private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e) => LoadData();
+    private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
+    {
+        if (dgTariffs.ItemsSource == null)
+            LoadData();
+    }
     private void btnRefresh_Click(object? sender, RoutedEventArgs e) => LoadData();
        
 

@@ -47,7 +47,8 @@ public partial class
 
     private void UserControl_SizeChanged(object sender, SizeChangedEventArgs e)
     {
-        LoadData();
+        if (dgTerritories.ItemsSource == null)
+            LoadData();
     }
 
     private async void btnAdd_Click(object sender, RoutedEventArgs e)

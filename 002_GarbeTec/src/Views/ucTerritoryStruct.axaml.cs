@@ -35,9 +35,9 @@ public partial class ucTerritoryStruct : UserControl
     }
     private void UserControl_SizeChanged(object? sender, SizeChangedEventArgs e)
     {
-        // Runs on every resize, including the first layout, so the country list is requested again
-        // and replaced each time.
-        LoadData();
+        // Loads on the first layout only, so a resize keeps the chosen territory.
+        if (cmbTerritory.ItemsSource == null)
+            LoadData();
     }
     private async void btnAdd_Click(object? sender, RoutedEventArgs e)
     {
@@ -69,7 +69,7 @@ public partial class ucTerritoryStruct : UserControl
     }
     private void ComboBox_SelectionChanged(object? sender, SelectionChangedEventArgs e)
     {
-        // Replacing the list on a resize also raises this with nothing selected.
+        // Replacing the list also raises this with nothing selected.
         if (cmbTerritory.SelectedItem is jsonTerritory t)
             dgStructure.ItemsSource = HTTPUtils.GetRequest<List<jsonTerritoryItem>>("ref/territoryItems", "territoryId=" + t.id);
     }
