@@ -46,7 +46,10 @@ public partial class MainWindow : Window
         catch (Exception ex)
         {
             Debug.WriteLine("ERROR: " + ex.Message);
-
+            tdgArchive.Source = null;
+            txtTotal.Text = "";
+            new TeltaLin.Views.InfoWindow(TeltaLin.Views.InfoWindow.Buttons.OK, TeltaLin.Views.InfoWindow.InfoIcon.Stop)
+                { MsgContent = ex.Message, MsgCaption = "Ошибка выполнения", Title = "Телеграммы" }.ShowDialog(this);
             return;
         }
 
@@ -101,14 +104,14 @@ public partial class MainWindow : Window
                 chunkitem.f_send_request = resultitem.f_send_request;
                 chunkitem.tarif_name = resultitem.service.tariff.name;
                 chunkitem.state_id = resultitem.state.state.id;
-                chunkitem.state_name = resultitem.state.name;
+                chunkitem.state_name = resultitem.state.state.name;
                 chunkitem.created = resultitem.created;
                 chunkitem.chunk_id = resultitem.chunks[i].id;
                 chunkitem.full_serial = resultitem.chunks[i].fullSerial;
                 chunkitem.sended = resultitem.chunks[i].sent;
                 chunkitem.chunk_text = resultitem.chunks[i].resolvedFullText;
                 chunkitem.tlg_chanell = resultitem.chunks[i].tlgChanell;
-                chunkitem.operatorname = resultitem.@operator.login;
+                chunkitem.operatorname = resultitem.@operator.name;
 
                 item.chunks.Add(chunkitem);
             }
@@ -177,8 +180,8 @@ public partial class MainWindow : Window
         // Multiple selection lets staff select several rows and see their combined count and sum.
         source1.RowSelection.SingleSelect = false;
         source1.RowSelection.SelectionChanged += tdgArchive_SelectionChanged;
-        // This runs on every load, so each click adds one more RowPrepared subscription to the
-        // same grid; every extra handler sets the same colour again.
+        // This runs on every load, so the handler is taken off first and the grid keeps one.
+        tdgArchive.RowPrepared -= TdgArchive_RowPrepared;
         tdgArchive.RowPrepared += TdgArchive_RowPrepared;
         tdgArchive.Source = source1;
         // The caption shows loaded/total counts, e.g. "Всего: 50/312, сумма: 6,000.00", because
