@@ -5,6 +5,7 @@ using Avalonia.Controls;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
+using TeltaLin.DAO;
 using TeltaLin.Views;
 using static TeltaLin.Models.json.MsgListRequestResult;
 using static TeltaLin.Tests.TestEnv;
@@ -108,7 +109,7 @@ public class OperatorJobTests
     }
 
     [AvaloniaFact]
-    public void UdpAnswerCall_SelectsRegionAndFillsPhones_DropCallEndsCall()
+    public void UdpAnswerCall_SelectsRegionAndFillsPhones_DropCallEndsCall_ListenerDisconnectFreesPort()
     {
         var m = SignIn();
         var aon = C<MaskedTextBox>(m, "txtAonPhone");
@@ -118,13 +119,28 @@ public class OperatorJobTests
         Assert.Equal("Московская область", P(C<ComboBox>(m, "cmbRegions").SelectedItem, "name"));
         Assert.Same(C<TabItem>(m, "tiAbon"), C<TabControl>(m, "tabMain").SelectedItem);
 
+        Type(m, "txtOperPhone", "4967654322");
         Click(C<Button>(m, "btnRegister"));
         Assert.Equal("Сидоров Сергей Семёнович", C<TextBox>(m, "txtName").Text);
+        Assert.Equal("(496) 765-43-21", aon.Text);
+        Assert.Equal("(496) 765-43-22", C<MaskedTextBox>(m, "txtOperPhone").Text);
         Udp("DROPCALL");
         Until(() => C<TextBox>(m, "txtName").Text == "");
         Assert.False(C<Button>(m, "btnCallClear").IsVisible);
         Assert.False(C<TabItem>(m, "tiTelex").IsEnabled);
         m.Close();
+
+        var probe = new UdpClient(0);
+        int port = ((System.Net.IPEndPoint)probe.Client.LocalEndPoint!).Port;
+        probe.Close();
+        var listener = new UDPListener();
+        bool bound = false;
+        listener.StateEvent += _ => bound = true;
+        listener.ErrorEvent += _ => { };
+        new Thread(() => listener.StartListen(port)) { IsBackground = true }.Start();
+        Until(() => bound);
+        listener.Disconnect();
+        new UdpClient(port).Close();
     }
 
     [AvaloniaFact]
@@ -221,7 +237,7 @@ public class OperatorJobTests
     }
 
     [AvaloniaFact]
-    public void CategoryAndOptions_DoubleClickAndEnterMoveOptions()
+    public void CategoryAndOptions_DoubleClickAndEnterMoveOptions_WholeKindIds()
     {
         var m = SignIn();
         Register(m, "Д-1001");
@@ -250,11 +266,18 @@ public class OperatorJobTests
         Assert.Equal(0, chosen.ItemCount);
         Assert.Equal(3, avail.ItemCount);
         Assert.False(C<TextBox>(m, "txtReceipt").IsEnabled);
+
+        FindTown(m, "Минск");
+        Assert.Equal(new[] { "уведомление", "доставка к сроку", "копия" }, Names(avail));
+        C<ComboBox>(m, "cmbTlxCategory").SelectedIndex = 1;
+        Kind(avail, "нарочным");
+        Enter(avail);
+        Assert.Equal(new[] { "уведомление" }, Names(avail));
         m.Close();
     }
 
     [AvaloniaFact]
-    public void CategoryChange_PricesTheNewCategoryNotTheOldOptions()
+    public void CategoryChange_PricesTheNewCategoryNotTheOldOptions_RejectedOptionKeepsTheService()
     {
         var m = SignIn();
         Register(m, "Д-1001");
@@ -267,15 +290,29 @@ public class OperatorJobTests
         var lines = C<DataGrid>(review, "dgCharges").ItemsSource.Cast<BillChargeDetail>();
         Assert.Equal(new int?[] { 1, 2 }, lines.Select(l => l.priceId));
         Click(C<Button>(review, "btnCancel"));
+
+        FindTown(m, "Минск");
+        Kind(avail, "уведомление");
+        Enter(avail);
+        Kind(avail, "копия");
+        Enter(avail);
+        Answer("OK");
+        Assert.Equal(new[] { "уведомление" }, Names(C<ListBox>(m, "lbKindSelected")));
+        review = Create(m, "С УВЕДОМЛЕНИЕМ");
+        lines = C<DataGrid>(review, "dgCharges").ItemsSource.Cast<BillChargeDetail>();
+        Assert.Equal(new int?[] { 2, 3 }, lines.Select(l => l.priceId));
+        Click(C<Button>(review, "btnCancel"));
         m.Close();
     }
 
     [AvaloniaFact]
-    public void CreateTelegram_PricedInReview_CreditToSendQueue_AdvanceToPaymentQueue()
+    public void CreateTelegram_EmptyTextOpensReview_PricedInReview_CreditToSendQueue_AdvanceToPaymentQueue()
     {
         var m = SignIn();
         Register(m, "Д-1001");
         FindTown(m, "Химки");
+        Click(C<Button>(m, "bntCreateTlx"));
+        Click(C<Button>(Dialog<WindowTlxReview>(m), "btnCancel"));
         string credit = Unique(), advance = Unique();
         Type(m, "txtAddressee", "ПЕТРОВУ");
         Type(m, "txtTlxNote", "вручить лично");

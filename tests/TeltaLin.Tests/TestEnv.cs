@@ -1,4 +1,5 @@
 using System.Net.Sockets;
+using System.Text.Json.Nodes;
 using Avalonia;
 using Avalonia.Headless;
 using Avalonia.Threading;
@@ -20,10 +21,22 @@ public static class TestEnv
     /// <summary>The UDP port the listener started by the latest sign-in binds.</summary>
     public static int UdpPort;
 
+    /// <summary>The stub's data, for rows no screen of this program writes.</summary>
+    public static Store Db;
+
     public static AppBuilder BuildAvaloniaApp()
     {
         var server = StubServer.Create(["--urls", "http://127.0.0.1:0"]);
         server.StartAsync().GetAwaiter().GetResult();
+        Db = (Store)server.Services.GetService(typeof(Store));
+        // The CIS tariff also sells kind 13, whose digits hold kinds 1 and 3, and a service of four
+        // kinds, so notice and copy are offered together though no service sells just those two.
+        foreach (var (coll, row) in new[] {
+            ("kinds", """{"id":13,"name":"нарочным","required":false,"price":70}"""),
+            ("services", """{"id":13,"tariffId":2,"name":"Обычная, уведомление, доставка к сроку, копия","kinds":[1,3,4,5]}"""),
+            ("services", """{"id":14,"tariffId":2,"name":"Срочная, нарочным","kinds":[2,13]}"""),
+            ("services", """{"id":15,"tariffId":2,"name":"Срочная, уведомление, нарочным","kinds":[2,3,13]}""") })
+            Db.Rows(coll).Add(JsonNode.Parse(row));
         api = server.Urls.First() + "/";
         WritePrefs();
         Directory.SetCurrentDirectory(AppContext.BaseDirectory);

@@ -104,6 +104,10 @@ namespace TeltaLin.DAO
                 }
 
             }
+            else
+                // A listener is bound but never connected; closing it frees the port and ends the
+                // Receive that blocks StartListen.
+                client.Close();
 
         }
 

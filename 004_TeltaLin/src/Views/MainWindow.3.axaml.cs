@@ -49,7 +49,7 @@ public partial class MainWindow : Window
             var tmp = infoWindow.ShowDialog(this);
             return;
         }
-        txtAonPhone.Text = currentCallInfo.callPhone;
+        txtAonPhone.Text = currentCallInfo.aonPhone;
         txtOperPhone.Text = currentCallInfo.callPhone;
         txtPayPhone.Text = currentCallInfo.payPhone;
         txtINN.Text = currentCallInfo.inn;
@@ -259,20 +259,18 @@ public partial class MainWindow : Window
             return;
         string catText = (cmbTlxCategory.SelectedItem as KindReq).name;
         string catId = (cmbTlxCategory.SelectedItem as KindReq).svckind_id.ToString();
-        // A service matches when its comma-joined kind list contains the category id but is not
-        // that id alone, so only combinations built on this category offer options. The test is a
-        // substring match: with category 1, a list of "12,15" also counts because "12" contains
-        // "1".
-        var tmp = tlxServices.Where(x => x.strkinds != catId && x.strkinds.Contains(catId)).ToList();
+        // A service matches when its comma-joined kind list holds the category id but is not that
+        // id alone, so only combinations built on this category offer options. Ids are compared
+        // whole: with category 1, a list of "12,15" does not count.
+        var tmp = tlxServices.Where(x => x.strkinds != catId && x.strkinds.Split(',').Contains(catId)).ToList();
         availableKinds = [];
         selectedKinds = [];
         selectedTlxService = null;
-        var tmpell = string.Join(" ", tmp.Select(x => x.strkinds));
+        var tmpell = tmp.SelectMany(x => x.strkinds.Split(',')).ToList();
         foreach (var item in tlxOptionsList)
         {
-            // Substring test against every matching service's kind list joined by spaces, so an
-            // option id that is a digit run inside a longer id is also offered (for example,
-            // option 5 when a list holds 15).
+            // An option is offered when its id stands whole in a matching service's kind list, so
+            // option 5 is not offered for a list that holds only 15.
             if (tmpell.Contains(item.svckind_id.ToString()))
                 availableKinds.Add(item);
         }
@@ -309,6 +307,7 @@ public partial class MainWindow : Window
         currentKinds.Add(catId.ToString());
          currentKinds.AddRange(selectedKinds.Select(item => item.svckind_id.ToString()));
         currentKinds.Sort();
+        var lastTlxService = selectedTlxService;
         selectedTlxService = null;
         foreach (var item in tmp)
         {
@@ -329,9 +328,10 @@ public partial class MainWindow : Window
             }
         }
         // No exact match means the current set of kinds is not a sellable service, so the caller
-        // rolls back the kind it just added.
+        // rolls back the kind it just added and the service of the kinds before it stays selected.
         if (selectedTlxService == null)
         {
+            selectedTlxService = lastTlxService;
             InfoWindow infoWindow1 = new InfoWindow(InfoWindow.Buttons.OK, InfoWindow.InfoIcon.Stop)
             {
                 MsgContent = "Недопустимая комбинация услуг.",
@@ -342,8 +342,8 @@ public partial class MainWindow : Window
             return false;
         }
 
-        var tmpell = string.Join(",", tmpServices.Select(item => item.strkinds));
-        var selLine = string.Join(",", selectedKinds.Select(item => item.svckind_id.ToString()));
+        var tmpell = tmpServices.SelectMany(item => item.strkinds.Split(',')).ToList();
+        var selLine = selectedKinds.Select(item => item.svckind_id.ToString()).ToList();
         foreach (var item in tlxOptionsList)
         {
             if (tmpell.Contains(item.svckind_id.ToString()) && !selLine.Contains(item.svckind_id.ToString()))
@@ -390,7 +390,7 @@ public partial class MainWindow : Window
         var query = new jsonMsgUpdateRequest
         {
             id = null,
-            msgText = txtTlxText.Text.ToUpper(),
+            msgText = txtTlxText.Text == null ? "" : txtTlxText.Text.ToUpper(),
 
             serviceId = selectedTlxService.service_id,
             note = txtTlxNote.Text == null ? "" : txtTlxNote.Text.ToUpper(),
