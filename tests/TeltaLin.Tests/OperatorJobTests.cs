@@ -1,7 +1,10 @@
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json.Nodes;
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Controls.Models.TreeDataGrid;
+using Avalonia.Controls.Primitives;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
@@ -76,6 +79,27 @@ public class OperatorJobTests
     static void Enter(ListBox lb) => lb.RaiseEvent(new KeyEventArgs { RoutedEvent = InputElement.KeyUpEvent, Key = Key.Enter });
 
     static IEnumerable<string> Names(ItemsControl c) => c.Items.Select(k => (string)P(k, "name"));
+
+    /// <summary>Gives the stored message with this text a second chunk and drops its VAT.</summary>
+    static void SecondChunkNoVat(string text)
+    {
+        var msg = Db.All("messages").Last(x => x["chunks"]!.ToJsonString().Contains(text));
+        msg["chunks"]!.AsArray().Add(new JsonObject { ["id"] = 0, ["serialNo"] = 0 });
+        msg.Remove("ndsCost");
+    }
+
+    /// <summary>Shows the grid's tab, expands the message row with this text and returns the
+    /// "Всего с НДС" cells of that row and of its chunk row.</summary>
+    static (string, string) TotalCells(MainWindow m, string tab, string grid, string text)
+    {
+        C<TabControl>(m, "tabMain").SelectedItem = C<TabItem>(m, tab);
+        var g = C<TreeDataGrid>(m, grid);
+        int i = Rows(m, grid).FindIndex(r => ((string)P(r, "chunk_text")).Contains(text));
+        ((IExpander)g.Rows![i]).IsExpanded = true;
+        Pump();
+        g.RowsPresenter!.BringIntoView(i + 1);
+        return (((TreeDataGridTextCell)g.TryGetCell(7, i)!).Value, ((TreeDataGridTextCell)g.TryGetCell(7, i + 1)!).Value);
+    }
 
     static void Udp(string text)
     {
@@ -340,7 +364,7 @@ public class OperatorJobTests
     }
 
     [AvaloniaFact]
-    public void SendQueue_EditSavesUnderItsId_DeleteToPocket_SendEndsCall()
+    public void SendQueue_EditSavesUnderItsId_ShortPhoneChunksAndNoVatListed_DeleteToPocket_SendEndsCall()
     {
         var m = SignIn();
         Register(m, "Д-1001");
@@ -368,8 +392,11 @@ public class OperatorJobTests
         Assert.Null(Row(Rows(m, "tdgQueue"), a));
         Assert.Equal(id, Row(Show(m, "btnPocketShow", "tdgPocket"), a));
 
+        Register(m, "Д-1001", "4951234");
         Send(Create(m, b));
+        SecondChunkNoVat(b);
         Assert.NotNull(Row(Show(m, "btnQueueShow", "tdgQueue"), b));
+        Assert.Equal((null, null), TotalCells(m, "tiQueue", "tdgQueue", b));
         Click(C<Button>(m, "btnQueueSend"));
         Answer("Да");
         Assert.Null(Row(Rows(m, "tdgQueue"), b));
@@ -379,7 +406,7 @@ public class OperatorJobTests
     }
 
     [AvaloniaFact]
-    public void PaymentQueue_ByDatesAndRegion_SendOnAfterPayment_Delete()
+    public void PaymentQueue_ByDatesAndRegion_ChunksAndNoVatListed_SendOnAfterPayment_Delete()
     {
         var m = SignIn();
         Register(m, "", "4991234568");
@@ -387,6 +414,7 @@ public class OperatorJobTests
         string a = Unique(), b = Unique();
         Send(Create(m, a));
         Send(Create(m, b));
+        SecondChunkNoVat(a);
 
         var regions = C<ComboBox>(m, "cmbPayQueueRegions");
         regions.SelectedIndex = 3;
@@ -394,9 +422,13 @@ public class OperatorJobTests
         C<CalendarDatePicker>(m, "dtPayQueue2").SelectedDate = DateTime.Today.AddDays(-1);
         regions.SelectedIndex = 1;
         Assert.Null(Row(Show(m, "btnPayQueueShow", "tdgPayQueue"), a));
+        C<CalendarDatePicker>(m, "dtPayQueue1").SelectedDate = null;
+        Assert.Null(Row(Show(m, "btnPayQueueShow", "tdgPayQueue"), a));
+        C<CalendarDatePicker>(m, "dtPayQueue1").SelectedDate = DateTime.Today;
         C<CalendarDatePicker>(m, "dtPayQueue2").SelectedDate = DateTime.Today;
         var rows = Show(m, "btnPayQueueShow", "tdgPayQueue");
         Assert.NotNull(Row(rows, b));
+        Assert.Equal((null, null), TotalCells(m, "tiPayQueue", "tdgPayQueue", a));
 
         Select(m, "tdgPayQueue", rows, a);
         Click(C<Button>(m, "btnPayQueueSend"));

@@ -62,7 +62,7 @@ public partial class MainWindow : Window
             var item = new jsonQueueItem();
             item.message_id = msg.id;
             item.serial_no = msg.chunks.First().serialNo;
-            if (msg.call != null && msg.call.callPhone != null)
+            if (msg.call != null && msg.call.callPhone != null && msg.call.callPhone.Length >= 10)
                 item.pay_phone = $"({msg.call.callPhone.Substring(0, 3)}) {msg.call.callPhone.Substring(3, 3)}-{msg.call.callPhone.Substring(6, 2)}-{msg.call.callPhone.Substring(8, 2)}";
             item.tarif_name = msg.service.tariff.name;
             item.created = msg.created;
@@ -74,7 +74,7 @@ public partial class MainWindow : Window
             {
                 var chunk = new jsonQueueItem();
                 chunk.message_id = msg.id;
-                if (msg.call != null && msg.call.callPhone != null)
+                if (msg.call != null && msg.call.callPhone != null && msg.call.callPhone.Length >= 10)
                     chunk.pay_phone = $"({msg.call.callPhone.Substring(0, 3)}) {msg.call.callPhone.Substring(3, 3)}-{msg.call.callPhone.Substring(6, 2)}-{msg.call.callPhone.Substring(8, 2)}";
                 chunk.tarif_name = msg.service.tariff.name;
                 chunk.created = msg.created;
@@ -85,7 +85,7 @@ public partial class MainWindow : Window
             }
 
             queueItems.Add(item);
-            total += (decimal)item.full_cost;
+            total += item.full_cost ?? 0;
         }
 
         queueItems.Sort((x, y) => { return Nullable.Compare(x.serial_no, y.serial_no); });
@@ -96,9 +96,9 @@ public partial class MainWindow : Window
         gs.Columns.Add(new TextColumn<jsonQueueItem, string>("Телефон", x => x.pay_phone));
         gs.Columns.Add(new TextColumn<jsonQueueItem, string>("Направление", x => x.tarif_name));
         gs.Columns.Add(new TextColumn<jsonQueueItem, DateTime>("Время создания", x => (DateTime)x.created));
-        gs.Columns.Add(new TextColumn<jsonQueueItem, decimal>("По тарифу", x => (decimal)x.tarif_cost));
-        gs.Columns.Add(new TextColumn<jsonQueueItem, decimal>("НДС", x => (decimal)x.nds_cost));
-        gs.Columns.Add(new TextColumn<jsonQueueItem, decimal>("Всего с НДС", x => (decimal)x.full_cost));
+        gs.Columns.Add(new TextColumn<jsonQueueItem, decimal?>("По тарифу", x => x.tarif_cost));
+        gs.Columns.Add(new TextColumn<jsonQueueItem, decimal?>("НДС", x => x.nds_cost));
+        gs.Columns.Add(new TextColumn<jsonQueueItem, decimal?>("Всего с НДС", x => x.full_cost));
 
         gs.RowSelection.SelectionChanged += tdgQueue_SelectionChanged;
         tdgQueue.Source = gs;

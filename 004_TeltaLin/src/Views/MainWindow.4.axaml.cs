@@ -16,9 +16,8 @@ namespace TeltaLin.Views
         // Кнопка "Отобразить" телеграммы для очереди на оплату
         private void btnPayQueueShow_Click(object sender, RoutedEventArgs args)
         {
-            // Both date pickers must have a date; Value on an empty picker throws before any
-            // request is made.
-            string url_args = "dateFrom=" + dtPayQueue1.SelectedDate.Value.ToString("yyyy.MM.dd") + "&dateTo=" + dtPayQueue2.SelectedDate.Value.ToString("yyyy.MM.dd");
+            // An empty date picker sends an empty date.
+            string url_args = "dateFrom=" + dtPayQueue1.SelectedDate?.ToString("yyyy.MM.dd") + "&dateTo=" + dtPayQueue2.SelectedDate?.ToString("yyyy.MM.dd");
             // Index 0 of the region list stands for all regions, so no region filter is sent for
             // it.
             if (cmbPayQueueRegions.SelectedIndex != 0)
@@ -94,18 +93,16 @@ namespace TeltaLin.Views
                     ChunkItem.serial_no = msg.chunks[i].serialNo;
                     ChunkItem.chunk_text = msg.chunks[i].resolvedFullText;
 
-                    // Child rows carry no costs; the cost columns cast those values to decimal, so
-                    // they rely on a default being present on the chunk item.
+                    // Child rows carry no costs, so their cost cells stay empty.
                     newItem.chunks.Add(ChunkItem);
                 }
                 items.Add(newItem);
-                // Every listed message is added to the total through full_cost.Value, so a message
-                // missing either tarif_cost or nds_cost makes full_cost null and this line throws,
-                // aborting the whole listing.
-                SumResult = SumResult + newItem.full_cost.Value;
+                // A message missing either tarif_cost or nds_cost has no full_cost and adds nothing
+                // to the total.
+                SumResult = SumResult + (newItem.full_cost ?? 0);
             }
-            // Columns cast nullable fields with an explicit cast, so a row with a null id, serial
-            // number, time or cost throws when that cell is read.
+            // Columns cast nullable fields with an explicit cast, so a row with a null id or serial
+            // number throws when that cell is read; a null cost leaves its cell empty.
             HierarchicalTreeDataGridSource<jsonPayQueueItem> payqueue_source = new HierarchicalTreeDataGridSource<jsonPayQueueItem>(items)
             {
                 Columns =
@@ -117,9 +114,9 @@ namespace TeltaLin.Views
                     new TextColumn<jsonPayQueueItem, string>("Телефон", x => x.abonent_phone),
                     new TextColumn<jsonPayQueueItem, string>("Направление", x => x.tarif_name),
                     new TextColumn<jsonPayQueueItem, DateTime>("Время создания", x => (DateTime)x.created),
-                    new TextColumn<jsonPayQueueItem, decimal>("По тарифу", x => (decimal)x.tarif_cost),
-                    new TextColumn<jsonPayQueueItem, decimal>("НДС", x => (decimal)x.nds_cost),
-                    new TextColumn<jsonPayQueueItem, decimal>("Всего с НДС", x => (decimal)x.full_cost)
+                    new TextColumn<jsonPayQueueItem, decimal?>("По тарифу", x => x.tarif_cost),
+                    new TextColumn<jsonPayQueueItem, decimal?>("НДС", x => x.nds_cost),
+                    new TextColumn<jsonPayQueueItem, decimal?>("Всего с НДС", x => x.full_cost)
                 }
             };
             // The handler is attached to the new source each time, so the text panel and buttons
