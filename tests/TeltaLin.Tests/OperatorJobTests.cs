@@ -250,6 +250,9 @@ public class OperatorJobTests
         FindTown(m, "");
         var ts = Dialog<TownSelectorWindow>(m);
         var countries = C<ComboBox>(ts, "cmbCountryList");
+        countries.SelectedItem = countries.Items.First(c => (string)P(c, "name") == "Армения");
+        Click(C<Button>(ts, "btnFind"));
+        Assert.Empty(ts.OwnedWindows);
         countries.SelectedItem = countries.Items.First(c => (string)P(c, "name") == "Беларусь");
         Click(C<Button>(ts, "btnFind"));
         C<DataGrid>(ts, "dgPlaces").SelectedIndex = 0;
@@ -476,6 +479,47 @@ public class OperatorJobTests
         Click(C<Button>(m, "btnPocketDelete"));
         Assert.Null(Row(Rows(m, "tdgPocket"), pocket));
         Assert.False(C<Button>(m, "btnPocketEdit").IsEnabled);
+        m.Close();
+    }
+
+    [AvaloniaFact]
+    public void SessionEndedOnServer_EditSendFindAndPostOffice_ShowTheError()
+    {
+        var m = SignIn();
+        Register(m, "", "4991234569");
+        FindTown(m, "Химки");
+        string paid = Unique(), queued = Unique(), pocket = Unique();
+        Send(Create(m, paid));
+        Register(m, "Д-1001");
+        Send(Create(m, queued));
+        Send(Create(m, pocket));
+        var rows = Show(m, "btnQueueShow", "tdgQueue");
+        Select(m, "tdgQueue", rows, pocket);
+        Click(C<Button>(m, "btnQueueDelete"));
+        Select(m, "tdgQueue", Rows(m, "tdgQueue"), queued);
+        Select(m, "tdgPayQueue", Show(m, "btnPayQueueShow", "tdgPayQueue"), paid);
+        Select(m, "tdgPocket", Show(m, "btnPocketShow", "tdgPocket"), pocket);
+        FindTown(m, "");
+        var ts = Dialog<TownSelectorWindow>(m);
+        Click(C<Button>(m, "btnPostOffice"));
+        var po = Dialog<POSelectorWindow>(m);
+
+        Db.Sessions.Clear();
+        Click(C<Button>(ts, "btnFind"));
+        Assert.Contains("401", Dialog<InfoWindow>(ts).MsgContent);
+        Click(C<Button>(ts, "btnCancel"));
+        Click(C<Button>(po, "btnSelect"));
+        Assert.Equal(2, m.OwnedWindows.OfType<InfoWindow>().Count(w => w.MsgContent.Contains("401")));
+        C<AutoCompleteBox>(m, "acbFindName").Text = "Химки";
+        foreach (var button in new[] { "btnQueueEdit", "btnQueueSend", "btnPayQueueSend", "btnPocketEdit", "btnFindLocation" })
+        {
+            foreach (var w in m.OwnedWindows.OfType<InfoWindow>().ToList()) w.Close();
+            Click(C<Button>(m, button));
+            if (button == "btnQueueSend") Answer("Да");
+            Assert.Contains("401", Dialog<InfoWindow>(m).MsgContent);
+        }
+        FindTown(m, "");
+        Assert.Contains("401", Dialog<InfoWindow>(Dialog<TownSelectorWindow>(m)).MsgContent);
         m.Close();
     }
 

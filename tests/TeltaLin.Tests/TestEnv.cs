@@ -30,12 +30,14 @@ public static class TestEnv
         server.StartAsync().GetAwaiter().GetResult();
         Db = (Store)server.Services.GetService(typeof(Store));
         // The CIS tariff also sells kind 13, whose digits hold kinds 1 and 3, and a service of four
-        // kinds, so notice and copy are offered together though no service sells just those two.
+        // kinds, so notice and copy are offered together though no service sells just those two;
+        // one country has no provinces yet.
         foreach (var (coll, row) in new[] {
             ("kinds", """{"id":13,"name":"нарочным","required":false,"price":70}"""),
             ("services", """{"id":13,"tariffId":2,"name":"Обычная, уведомление, доставка к сроку, копия","kinds":[1,3,4,5]}"""),
             ("services", """{"id":14,"tariffId":2,"name":"Срочная, нарочным","kinds":[2,13]}"""),
-            ("services", """{"id":15,"tariffId":2,"name":"Срочная, уведомление, нарочным","kinds":[2,3,13]}""") })
+            ("services", """{"id":15,"tariffId":2,"name":"Срочная, уведомление, нарочным","kinds":[2,3,13]}"""),
+            ("countries", """{"id":4,"name":"Армения"}""") })
             Db.Rows(coll).Add(JsonNode.Parse(row));
         api = server.Urls.First() + "/";
         WritePrefs();

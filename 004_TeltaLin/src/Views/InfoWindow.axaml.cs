@@ -79,6 +79,17 @@ public partial class InfoWindow : Window {
 			imgIcon.Source = ImageToView;
 		}
 	}
+	/// <summary>
+	/// Shows a failed request's message over owner, as the operator's screens report errors.
+	/// </summary>
+	public static Task ShowError(Window owner, Exception ex) {
+		InfoWindow infoWindow = new InfoWindow(Buttons.OK, InfoIcon.Error) {
+			MsgContent = ex.Message,
+			MsgCaption = "Ошибка",
+			Title = "Телеграммы"
+		};
+		return infoWindow.ShowDialog(owner);
+	}
 	public string MsgCaption {
 		get => txtTitle.Text;
 		set => txtTitle.Text = value;

@@ -137,13 +137,29 @@ public partial class MainWindow : Window
                 return;
         }
 
-        HTTPUtils.GetRequest("messages/queue/send", null);
+        try
+        {
+            HTTPUtils.GetRequest("messages/queue/send", null);
+        }
+        catch (Exception ex)
+        {
+            await InfoWindow.ShowError(this, ex);
+            return;
+        }
         if (currentCallInfo != null) DropCall();
         btnQueueShow_Click(sender, args);
     }
     private void btnQueueEdit_Click(object sender, RoutedEventArgs args)
     {
-        currentMessage = HTTPUtils.GetRequest<jsonMessage>($"messages/{((jsonQueueItem)tdgQueue.RowSelection.SelectedItems[0]).message_id}", "");
+        try
+        {
+            currentMessage = HTTPUtils.GetRequest<jsonMessage>($"messages/{((jsonQueueItem)tdgQueue.RowSelection.SelectedItems[0]).message_id}", "");
+        }
+        catch (Exception ex)
+        {
+            InfoWindow.ShowError(this, ex);
+            return;
+        }
         LoadMessageForEdit(currentMessage);
     }
     private void LoadMessageForEdit(jsonMessage msg)
@@ -276,12 +292,20 @@ public partial class MainWindow : Window
         {
             if (currentCallInfo != null) DropCall();
 
-            currentCallInfo = HTTPUtils.PostRequest<jsonCall>("calls/fg/create", new jsonFGCallCreate()
+            try
             {
-                callId = null,
-                fgAbonentId = w.fgAbonentId,
-                fgPlaceId = w.fgPlaceId
-            });
+                currentCallInfo = HTTPUtils.PostRequest<jsonCall>("calls/fg/create", new jsonFGCallCreate()
+                {
+                    callId = null,
+                    fgAbonentId = w.fgAbonentId,
+                    fgPlaceId = w.fgPlaceId
+                });
+            }
+            catch (Exception ex)
+            {
+                await InfoWindow.ShowError(this, ex);
+                return;
+            }
 
             txtAonPhone.Text = currentCallInfo.aonPhone;
             txtOperPhone.Text = currentCallInfo.aonPhone;

@@ -137,12 +137,20 @@ public partial class MainWindow : Window
     {
         townId = 0;
         var foundTowns = new List<jsonTown>();
-        if (acbFindName.SearchText.Trim() != "")
+        try
         {
-            if (acbFindName.SelectedItem == null)
-                foundTowns = HTTPUtils.GetRequest<List<jsonTown>>(@"locations/towns", @"name=" + acbFindName.Text.Trim());
-            else
-                foundTowns = HTTPUtils.GetRequest<List<jsonTown>>(@"locations/towns", @"name=" + (acbFindName.SelectedItem as jsonTown).name);
+            if (acbFindName.SearchText.Trim() != "")
+            {
+                if (acbFindName.SelectedItem == null)
+                    foundTowns = HTTPUtils.GetRequest<List<jsonTown>>(@"locations/towns", @"name=" + acbFindName.Text.Trim());
+                else
+                    foundTowns = HTTPUtils.GetRequest<List<jsonTown>>(@"locations/towns", @"name=" + (acbFindName.SelectedItem as jsonTown).name);
+            }
+        }
+        catch (Exception ex)
+        {
+            await InfoWindow.ShowError(this, ex);
+            return;
         }
         // Only a unique name match is taken directly. Zero or several matches, or an empty search,
         // open the selector dialog instead.
@@ -450,8 +458,17 @@ public partial class MainWindow : Window
 
     private async void btnPayQueueSend_Click(object sender, RoutedEventArgs args)
     {
-        // Acts on the first selected row of the payment queue and assumes a row is selected.
-        var jreq = HTTPUtils.GetRequest<jsonMessage>(@"messages/"+(tdgPayQueue.RowSelection.SelectedItems[0] as jsonPayQueueItem).message_id.ToString(), "");
+        // Acts on the first selected row of the payment queue.
+        jsonMessage jreq;
+        try
+        {
+            jreq = HTTPUtils.GetRequest<jsonMessage>(@"messages/"+(tdgPayQueue.RowSelection.SelectedItems[0] as jsonPayQueueItem).message_id.ToString(), "");
+        }
+        catch (Exception ex)
+        {
+            await InfoWindow.ShowError(this, ex);
+            return;
+        }
         Window newWindow = new WindowTlxReview(jreq);
         var dialogResult = await newWindow.ShowDialog<string>(this);
         if (dialogResult == "OK") btnPayQueueShow_Click(sender, args);

@@ -217,8 +217,16 @@ namespace TeltaLin.Views
         public void btnPocketEdit_Click(object sender, RoutedEventArgs args)
         {
             // Loads the full message again by id rather than using the list row, since editing
-            // needs the complete message; this request is not wrapped in error handling.
-            currentMessage = HTTPUtils.GetRequest<jsonMessage>("messages/" + ((jsonPocketItem)this.tdgPocket.RowSelection.SelectedItems[0]).message_id.ToString(), "");
+            // needs the complete message.
+            try
+            {
+                currentMessage = HTTPUtils.GetRequest<jsonMessage>("messages/" + ((jsonPocketItem)this.tdgPocket.RowSelection.SelectedItems[0]).message_id.ToString(), "");
+            }
+            catch (Exception ex)
+            {
+                InfoWindow.ShowError(this, ex);
+                return;
+            }
             LoadMessageForEdit(currentMessage);
         }
 

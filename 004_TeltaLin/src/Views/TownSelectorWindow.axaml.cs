@@ -37,15 +37,22 @@ public partial class TownSelectorWindow : Window
     {
         if (!Avalonia.Controls.Design.IsDesignMode)
         {
-            // Load countries before selecting Russia: that selection fires the country handler,
-            // which reads this field to fill the provinces.
-            countries = HTTPUtils.GetRequest<List<jsonCountry>>("locations/countries");
-            cmbCountryList.ItemsSource = countries;
-            // Россия по умолчанию
-            cmbCountryList.SelectedItem = countries.Find(x => x.name == "Россия");
-            
-            if (_like_name != "")
-                dgPlaces.ItemsSource = HTTPUtils.GetRequest<List<jsonTown>>("locations/towns", "name=" + _like_name);
+            try
+            {
+                // Load countries before selecting Russia: that selection fires the country handler,
+                // which reads this field to fill the provinces.
+                countries = HTTPUtils.GetRequest<List<jsonCountry>>("locations/countries");
+                cmbCountryList.ItemsSource = countries;
+                // Россия по умолчанию
+                cmbCountryList.SelectedItem = countries.Find(x => x.name == "Россия");
+                
+                if (_like_name != "")
+                    dgPlaces.ItemsSource = HTTPUtils.GetRequest<List<jsonTown>>("locations/towns", "name=" + _like_name);
+            }
+            catch (Exception ex)
+            {
+                InfoWindow.ShowError(this, ex);
+            }
 
         }
     }
@@ -73,8 +80,18 @@ public partial class TownSelectorWindow : Window
 
     public void btnFind_click(object sender, RoutedEventArgs args)
     {
+        // With no province selected there is nothing to search by.
+        if (cmbProvinceList.SelectedItem is not jsonProvince province)
+            return;
         // Only the province is sent; district and name fragment are ignored.
-        dgPlaces.ItemsSource = HTTPUtils.GetRequest<List<jsonTown>>("locations/towns", "provinceId=" + (cmbProvinceList.SelectedItem as jsonProvince).id.ToString());
+        try
+        {
+            dgPlaces.ItemsSource = HTTPUtils.GetRequest<List<jsonTown>>("locations/towns", "provinceId=" + province.id.ToString());
+        }
+        catch (Exception ex)
+        {
+            InfoWindow.ShowError(this, ex);
+        }
 
     }
 
