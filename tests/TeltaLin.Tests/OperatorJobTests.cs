@@ -1,10 +1,14 @@
 using System.Net.Sockets;
 using System.Text;
+using System.Text.Json.Nodes;
 using Avalonia;
 using Avalonia.Controls;
+using Avalonia.Controls.Models.TreeDataGrid;
+using Avalonia.Controls.Primitives;
 using Avalonia.Headless;
 using Avalonia.Headless.XUnit;
 using Avalonia.Input;
+using TeltaLin.DAO;
 using TeltaLin.Views;
 using static TeltaLin.Models.json.MsgListRequestResult;
 using static TeltaLin.Tests.TestEnv;
@@ -76,6 +80,27 @@ public class OperatorJobTests
 
     static IEnumerable<string> Names(ItemsControl c) => c.Items.Select(k => (string)P(k, "name"));
 
+    /// <summary>Gives the stored message with this text a second chunk and drops its VAT.</summary>
+    static void SecondChunkNoVat(string text)
+    {
+        var msg = Db.All("messages").Last(x => x["chunks"]!.ToJsonString().Contains(text));
+        msg["chunks"]!.AsArray().Add(new JsonObject { ["id"] = 0, ["serialNo"] = 0 });
+        msg.Remove("ndsCost");
+    }
+
+    /// <summary>Shows the grid's tab, expands the message row with this text and returns the
+    /// "Всего с НДС" cells of that row and of its chunk row.</summary>
+    static (string, string) TotalCells(MainWindow m, string tab, string grid, string text)
+    {
+        C<TabControl>(m, "tabMain").SelectedItem = C<TabItem>(m, tab);
+        var g = C<TreeDataGrid>(m, grid);
+        int i = Rows(m, grid).FindIndex(r => ((string)P(r, "chunk_text")).Contains(text));
+        ((IExpander)g.Rows![i]).IsExpanded = true;
+        Pump();
+        g.RowsPresenter!.BringIntoView(i + 1);
+        return (((TreeDataGridTextCell)g.TryGetCell(7, i)!).Value, ((TreeDataGridTextCell)g.TryGetCell(7, i + 1)!).Value);
+    }
+
     static void Udp(string text)
     {
         using var u = new UdpClient();
@@ -108,7 +133,7 @@ public class OperatorJobTests
     }
 
     [AvaloniaFact]
-    public void UdpAnswerCall_SelectsRegionAndFillsPhones_DropCallEndsCall()
+    public void UdpAnswerCall_SelectsRegionAndFillsPhones_DropCallEndsCall_ListenerDisconnectFreesPort()
     {
         var m = SignIn();
         var aon = C<MaskedTextBox>(m, "txtAonPhone");
@@ -118,13 +143,28 @@ public class OperatorJobTests
         Assert.Equal("Московская область", P(C<ComboBox>(m, "cmbRegions").SelectedItem, "name"));
         Assert.Same(C<TabItem>(m, "tiAbon"), C<TabControl>(m, "tabMain").SelectedItem);
 
+        Type(m, "txtOperPhone", "4967654322");
         Click(C<Button>(m, "btnRegister"));
         Assert.Equal("Сидоров Сергей Семёнович", C<TextBox>(m, "txtName").Text);
+        Assert.Equal("(496) 765-43-21", aon.Text);
+        Assert.Equal("(496) 765-43-22", C<MaskedTextBox>(m, "txtOperPhone").Text);
         Udp("DROPCALL");
         Until(() => C<TextBox>(m, "txtName").Text == "");
         Assert.False(C<Button>(m, "btnCallClear").IsVisible);
         Assert.False(C<TabItem>(m, "tiTelex").IsEnabled);
         m.Close();
+
+        var probe = new UdpClient(0);
+        int port = ((System.Net.IPEndPoint)probe.Client.LocalEndPoint!).Port;
+        probe.Close();
+        var listener = new UDPListener();
+        bool bound = false;
+        listener.StateEvent += _ => bound = true;
+        listener.ErrorEvent += _ => { };
+        new Thread(() => listener.StartListen(port)) { IsBackground = true }.Start();
+        Until(() => bound);
+        listener.Disconnect();
+        new UdpClient(port).Close();
     }
 
     [AvaloniaFact]
@@ -210,6 +250,9 @@ public class OperatorJobTests
         FindTown(m, "");
         var ts = Dialog<TownSelectorWindow>(m);
         var countries = C<ComboBox>(ts, "cmbCountryList");
+        countries.SelectedItem = countries.Items.First(c => (string)P(c, "name") == "Армения");
+        Click(C<Button>(ts, "btnFind"));
+        Assert.Empty(ts.OwnedWindows);
         countries.SelectedItem = countries.Items.First(c => (string)P(c, "name") == "Беларусь");
         Click(C<Button>(ts, "btnFind"));
         C<DataGrid>(ts, "dgPlaces").SelectedIndex = 0;
@@ -221,7 +264,7 @@ public class OperatorJobTests
     }
 
     [AvaloniaFact]
-    public void CategoryAndOptions_DoubleClickAndEnterMoveOptions()
+    public void CategoryAndOptions_DoubleClickAndEnterMoveOptions_WholeKindIds()
     {
         var m = SignIn();
         Register(m, "Д-1001");
@@ -250,11 +293,18 @@ public class OperatorJobTests
         Assert.Equal(0, chosen.ItemCount);
         Assert.Equal(3, avail.ItemCount);
         Assert.False(C<TextBox>(m, "txtReceipt").IsEnabled);
+
+        FindTown(m, "Минск");
+        Assert.Equal(new[] { "уведомление", "доставка к сроку", "копия" }, Names(avail));
+        C<ComboBox>(m, "cmbTlxCategory").SelectedIndex = 1;
+        Kind(avail, "нарочным");
+        Enter(avail);
+        Assert.Equal(new[] { "уведомление" }, Names(avail));
         m.Close();
     }
 
     [AvaloniaFact]
-    public void CategoryChange_PricesTheNewCategoryNotTheOldOptions()
+    public void CategoryChange_PricesTheNewCategoryNotTheOldOptions_RejectedOptionKeepsTheService()
     {
         var m = SignIn();
         Register(m, "Д-1001");
@@ -267,15 +317,29 @@ public class OperatorJobTests
         var lines = C<DataGrid>(review, "dgCharges").ItemsSource.Cast<BillChargeDetail>();
         Assert.Equal(new int?[] { 1, 2 }, lines.Select(l => l.priceId));
         Click(C<Button>(review, "btnCancel"));
+
+        FindTown(m, "Минск");
+        Kind(avail, "уведомление");
+        Enter(avail);
+        Kind(avail, "копия");
+        Enter(avail);
+        Answer("OK");
+        Assert.Equal(new[] { "уведомление" }, Names(C<ListBox>(m, "lbKindSelected")));
+        review = Create(m, "С УВЕДОМЛЕНИЕМ");
+        lines = C<DataGrid>(review, "dgCharges").ItemsSource.Cast<BillChargeDetail>();
+        Assert.Equal(new int?[] { 2, 3 }, lines.Select(l => l.priceId));
+        Click(C<Button>(review, "btnCancel"));
         m.Close();
     }
 
     [AvaloniaFact]
-    public void CreateTelegram_PricedInReview_CreditToSendQueue_AdvanceToPaymentQueue()
+    public void CreateTelegram_EmptyTextOpensReview_PricedInReview_CreditToSendQueue_AdvanceToPaymentQueue()
     {
         var m = SignIn();
         Register(m, "Д-1001");
         FindTown(m, "Химки");
+        Click(C<Button>(m, "bntCreateTlx"));
+        Click(C<Button>(Dialog<WindowTlxReview>(m), "btnCancel"));
         string credit = Unique(), advance = Unique();
         Type(m, "txtAddressee", "ПЕТРОВУ");
         Type(m, "txtTlxNote", "вручить лично");
@@ -303,7 +367,7 @@ public class OperatorJobTests
     }
 
     [AvaloniaFact]
-    public void SendQueue_EditSavesUnderItsId_DeleteToPocket_SendEndsCall()
+    public void SendQueue_EditSavesUnderItsId_ShortPhoneChunksAndNoVatListed_DeleteToPocket_SendEndsCall()
     {
         var m = SignIn();
         Register(m, "Д-1001");
@@ -331,8 +395,11 @@ public class OperatorJobTests
         Assert.Null(Row(Rows(m, "tdgQueue"), a));
         Assert.Equal(id, Row(Show(m, "btnPocketShow", "tdgPocket"), a));
 
+        Register(m, "Д-1001", "4951234");
         Send(Create(m, b));
+        SecondChunkNoVat(b);
         Assert.NotNull(Row(Show(m, "btnQueueShow", "tdgQueue"), b));
+        Assert.Equal((null, null), TotalCells(m, "tiQueue", "tdgQueue", b));
         Click(C<Button>(m, "btnQueueSend"));
         Answer("Да");
         Assert.Null(Row(Rows(m, "tdgQueue"), b));
@@ -342,7 +409,7 @@ public class OperatorJobTests
     }
 
     [AvaloniaFact]
-    public void PaymentQueue_ByDatesAndRegion_SendOnAfterPayment_Delete()
+    public void PaymentQueue_ByDatesAndRegion_ChunksAndNoVatListed_SendOnAfterPayment_Delete()
     {
         var m = SignIn();
         Register(m, "", "4991234568");
@@ -350,6 +417,7 @@ public class OperatorJobTests
         string a = Unique(), b = Unique();
         Send(Create(m, a));
         Send(Create(m, b));
+        SecondChunkNoVat(a);
 
         var regions = C<ComboBox>(m, "cmbPayQueueRegions");
         regions.SelectedIndex = 3;
@@ -357,9 +425,13 @@ public class OperatorJobTests
         C<CalendarDatePicker>(m, "dtPayQueue2").SelectedDate = DateTime.Today.AddDays(-1);
         regions.SelectedIndex = 1;
         Assert.Null(Row(Show(m, "btnPayQueueShow", "tdgPayQueue"), a));
+        C<CalendarDatePicker>(m, "dtPayQueue1").SelectedDate = null;
+        Assert.Null(Row(Show(m, "btnPayQueueShow", "tdgPayQueue"), a));
+        C<CalendarDatePicker>(m, "dtPayQueue1").SelectedDate = DateTime.Today;
         C<CalendarDatePicker>(m, "dtPayQueue2").SelectedDate = DateTime.Today;
         var rows = Show(m, "btnPayQueueShow", "tdgPayQueue");
         Assert.NotNull(Row(rows, b));
+        Assert.Equal((null, null), TotalCells(m, "tiPayQueue", "tdgPayQueue", a));
 
         Select(m, "tdgPayQueue", rows, a);
         Click(C<Button>(m, "btnPayQueueSend"));
@@ -407,6 +479,47 @@ public class OperatorJobTests
         Click(C<Button>(m, "btnPocketDelete"));
         Assert.Null(Row(Rows(m, "tdgPocket"), pocket));
         Assert.False(C<Button>(m, "btnPocketEdit").IsEnabled);
+        m.Close();
+    }
+
+    [AvaloniaFact]
+    public void SessionEndedOnServer_EditSendFindAndPostOffice_ShowTheError()
+    {
+        var m = SignIn();
+        Register(m, "", "4991234569");
+        FindTown(m, "Химки");
+        string paid = Unique(), queued = Unique(), pocket = Unique();
+        Send(Create(m, paid));
+        Register(m, "Д-1001");
+        Send(Create(m, queued));
+        Send(Create(m, pocket));
+        var rows = Show(m, "btnQueueShow", "tdgQueue");
+        Select(m, "tdgQueue", rows, pocket);
+        Click(C<Button>(m, "btnQueueDelete"));
+        Select(m, "tdgQueue", Rows(m, "tdgQueue"), queued);
+        Select(m, "tdgPayQueue", Show(m, "btnPayQueueShow", "tdgPayQueue"), paid);
+        Select(m, "tdgPocket", Show(m, "btnPocketShow", "tdgPocket"), pocket);
+        FindTown(m, "");
+        var ts = Dialog<TownSelectorWindow>(m);
+        Click(C<Button>(m, "btnPostOffice"));
+        var po = Dialog<POSelectorWindow>(m);
+
+        Db.Sessions.Clear();
+        Click(C<Button>(ts, "btnFind"));
+        Assert.Contains("401", Dialog<InfoWindow>(ts).MsgContent);
+        Click(C<Button>(ts, "btnCancel"));
+        Click(C<Button>(po, "btnSelect"));
+        Assert.Equal(2, m.OwnedWindows.OfType<InfoWindow>().Count(w => w.MsgContent.Contains("401")));
+        C<AutoCompleteBox>(m, "acbFindName").Text = "Химки";
+        foreach (var button in new[] { "btnQueueEdit", "btnQueueSend", "btnPayQueueSend", "btnPocketEdit", "btnFindLocation" })
+        {
+            foreach (var w in m.OwnedWindows.OfType<InfoWindow>().ToList()) w.Close();
+            Click(C<Button>(m, button));
+            if (button == "btnQueueSend") Answer("Да");
+            Assert.Contains("401", Dialog<InfoWindow>(m).MsgContent);
+        }
+        FindTown(m, "");
+        Assert.Contains("401", Dialog<InfoWindow>(Dialog<TownSelectorWindow>(m)).MsgContent);
         m.Close();
     }
 
