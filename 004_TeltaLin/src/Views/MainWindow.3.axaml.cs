@@ -267,19 +267,19 @@ public partial class MainWindow : Window
             return;
         string catText = (cmbTlxCategory.SelectedItem as KindReq).name;
         string catId = (cmbTlxCategory.SelectedItem as KindReq).svckind_id.ToString();
-        // A service matches when its comma-joined kind list holds the category id but is not that
-        // id alone, so only combinations built on this category offer options. Ids are compared
-        // whole: with category 1, a list of "12,15" does not count.
-        var tmp = tlxServices.Where(x => x.strkinds != catId && x.strkinds.Split(',').Contains(catId)).ToList();
+        // A service matches when its kind list holds the category id but is not that id alone, so
+        // only combinations built on this category offer options. Ids are compared whole: with
+        // category 1, a list of 12 and 15 does not count.
+        var tmp = tlxServices.Where(x => x.strkinds != catId && x.intKindList.Contains((cmbTlxCategory.SelectedItem as KindReq).svckind_id)).ToList();
         availableKinds = [];
         selectedKinds = [];
         selectedTlxService = null;
-        var tmpell = tmp.SelectMany(x => x.strkinds.Split(',')).ToList();
+        var tmpell = tmp.SelectMany(x => x.intKindList).ToList();
         foreach (var item in tlxOptionsList)
         {
             // An option is offered when its id stands whole in a matching service's kind list, so
             // option 5 is not offered for a list that holds only 15.
-            if (tmpell.Contains(item.svckind_id.ToString()))
+            if (tmpell.Contains(item.svckind_id))
                 availableKinds.Add(item);
         }
         lbKindSelected.ItemsSource = selectedKinds;
@@ -350,11 +350,11 @@ public partial class MainWindow : Window
             return false;
         }
 
-        var tmpell = tmpServices.SelectMany(item => item.strkinds.Split(',')).ToList();
-        var selLine = selectedKinds.Select(item => item.svckind_id.ToString()).ToList();
+        var tmpell = tmpServices.SelectMany(item => item.intKindList).ToList();
+        var selLine = selectedKinds.Select(item => item.svckind_id).ToList();
         foreach (var item in tlxOptionsList)
         {
-            if (tmpell.Contains(item.svckind_id.ToString()) && !selLine.Contains(item.svckind_id.ToString()))
+            if (tmpell.Contains(item.svckind_id) && !selLine.Contains(item.svckind_id))
                 availableKinds.Add(item);
         }
         lbKindAvailable.ItemsSource = availableKinds;
