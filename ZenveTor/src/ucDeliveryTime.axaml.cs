@@ -47,18 +47,18 @@ namespace ZenveTor
                 if (HTTPUtils.booLoggedIn)
                 {
                     // The delivery addresses; the chosen one stays chosen across reloads.
-                    var id = (tarifList.SelectedItem as DeliveryAddress)?.id;
+                    var id = (addressList.SelectedItem as DeliveryAddress)?.id;
                     var addresses = HTTPUtils.GetRequest<List<DeliveryAddress>>("media/deliveryAddresses");
-                    tarifList.ItemsSource = addresses;
-                    tarifList.SelectedItem = addresses.Find(a => id == null || a.id == id);
+                    addressList.ItemsSource = addresses;
+                    addressList.SelectedItem = addresses.Find(a => id == null || a.id == id);
                 }
             }
 
         }
 
-        private void tarifList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+        private void addressList_SelectionChanged(object sender, SelectionChangedEventArgs e)
         {
-            if (tarifList.SelectedItem is DeliveryAddress a)
+            if (addressList.SelectedItem is DeliveryAddress a)
                 dgTimes.ItemsSource = HTTPUtils.GetRequest<List<DeliveryTime>>("media/deliveryTimes", "deliveryAddressId=" + a.id);
         }
 
@@ -81,7 +81,7 @@ namespace ZenveTor
             var w = new winDeliveryTime();
             // parentW must be set by the host before Add is pressed; the dialog is modal to it.
             if (await w.ShowDialog<string>(parentW) == "OK")
-                Save(w, new DeliveryTime { deliveryAddressId = (tarifList.SelectedItem as DeliveryAddress).id });
+                Save(w, new DeliveryTime { deliveryAddressId = (addressList.SelectedItem as DeliveryAddress).id });
         }
 
         private async void btnEdit_Click(object sender, Avalonia.Interactivity.RoutedEventArgs e)

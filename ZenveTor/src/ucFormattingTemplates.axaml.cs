@@ -29,7 +29,7 @@ public partial class ucFormattingTemplates : UserControl
         SelectionChangedEventArgs e)
     {
         // Edit and Delete stay enabled only while a row is selected.
-        if (dgTimes.SelectedItem != null)
+        if (dgTemplates.SelectedItem != null)
         {
             btnDelete.IsEnabled = true;
             btnEdit.IsEnabled = true;
@@ -48,17 +48,17 @@ public partial class ucFormattingTemplates : UserControl
         if (HTTPUtils.booLoggedIn)
         {
             // The delivery addresses; the chosen one stays chosen across reloads.
-            var id = (tarifList.SelectedItem as DeliveryAddress)?.id;
+            var id = (addressList.SelectedItem as DeliveryAddress)?.id;
             var addresses = HTTPUtils.GetRequest<List<DeliveryAddress>>("media/deliveryAddresses");
-            tarifList.ItemsSource = addresses;
-            tarifList.SelectedItem = addresses.Find(a => id == null || a.id == id);
+            addressList.ItemsSource = addresses;
+            addressList.SelectedItem = addresses.Find(a => id == null || a.id == id);
         }
     }
 
-    private void tarifList_SelectionChanged(object? sender, SelectionChangedEventArgs e)
+    private void addressList_SelectionChanged(object? sender, SelectionChangedEventArgs e)
     {
-        if (tarifList.SelectedItem is DeliveryAddress a)
-            dgTimes.ItemsSource = HTTPUtils.GetRequest<List<FormattingTemplate>>("media/templates", "deliveryAddressId=" + a.id);
+        if (addressList.SelectedItem is DeliveryAddress a)
+            dgTemplates.ItemsSource = HTTPUtils.GetRequest<List<FormattingTemplate>>("media/templates", "deliveryAddressId=" + a.id);
     }
 
     /// <summary>
@@ -81,12 +81,12 @@ public partial class ucFormattingTemplates : UserControl
 
         // Modal to parentW, which the host must set first.
         if (await w.ShowDialog<string>(parentW) == "OK")
-            Save(w, new FormattingTemplate { deliveryAddressId = (tarifList.SelectedItem as DeliveryAddress).id });
+            Save(w, new FormattingTemplate { deliveryAddressId = (addressList.SelectedItem as DeliveryAddress).id });
     }
 
     private async void btnEdit_Click(object? sender, RoutedEventArgs e)
     {
-        var t = dgTimes.SelectedItem as FormattingTemplate;
+        var t = dgTemplates.SelectedItem as FormattingTemplate;
         var w = new winFormattingTemplate { name = t.name, note = t.note, template = t.template };
 
         if (await w.ShowDialog<string>(parentW) == "OK")
@@ -104,7 +104,7 @@ public partial class ucFormattingTemplates : UserControl
 
     private async void btnDelete_Click(object? sender, RoutedEventArgs e)
     {
-        var t = dgTimes.SelectedItem as FormattingTemplate;
+        var t = dgTemplates.SelectedItem as FormattingTemplate;
         var box = MessageBoxManager.GetMessageBoxStandard("Телеграммы", "Удаляем шаблон " + t.name + "?", ButtonEnum.YesNo, Icon.Question);
         if (await box.ShowAsync() == ButtonResult.Yes)
         {

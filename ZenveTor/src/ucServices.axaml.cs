@@ -44,15 +44,15 @@ public partial class ucServices : UserControl
         if (!HTTPUtils.booLoggedIn)
             return;
         // The advert tariffs (message type 2); the chosen one stays chosen across reloads.
-        var id = (mediaList.SelectedItem as jsonTarif)?.id;
+        var id = (tarifList.SelectedItem as jsonTarif)?.id;
         var tariffs = HTTPUtils.GetRequest<List<jsonTarif>>("tariffs", "msgtypeId=2");
-        mediaList.ItemsSource = tariffs;
-        mediaList.SelectedItem = tariffs.Find(t => id == null || t.id == id);
+        tarifList.ItemsSource = tariffs;
+        tarifList.SelectedItem = tariffs.Find(t => id == null || t.id == id);
     }
 
-    private void mediaList_SelectionChanged(object sender, SelectionChangedEventArgs e)
+    private void tarifList_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
-        if (mediaList.SelectedItem is jsonTarif t)
+        if (tarifList.SelectedItem is jsonTarif t)
             dgServices.ItemsSource = HTTPUtils.GetRequest<List<MediaService>>("media/services", "tariffId=" + t.id);
     }
 
@@ -71,7 +71,7 @@ public partial class ucServices : UserControl
     {
         var w = new winServices();
         if (await w.ShowDialog<string>(parentW) == "OK")
-            Save(w, new MediaService { tariffId = (int)(mediaList.SelectedItem as jsonTarif).id });
+            Save(w, new MediaService { tariffId = (int)(tarifList.SelectedItem as jsonTarif).id });
     }
 
     private async void btnEdit_Click(object sender, RoutedEventArgs e)

@@ -30,7 +30,7 @@ public class MediaTariffTests
 
     [AvaloniaFact]
     public void Templates_AddEditDelete() =>
-        MediaScreen.Jobs<winFormattingTemplate, FormattingTemplate>(new ucFormattingTemplates(), "dgTimes", "txtName", r => r.name);
+        MediaScreen.Jobs<winFormattingTemplate, FormattingTemplate>(new ucFormattingTemplates(), "dgTemplates", "txtName", r => r.name);
 
     [AvaloniaFact]
     public void Broadcasts_LoadAddressesAndAdverts()
