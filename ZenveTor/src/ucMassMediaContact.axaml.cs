@@ -67,10 +67,7 @@ public partial class ucMassMediaContact : UserControl
 
     private async void btnAdd_Click(object sender, RoutedEventArgs e)
     {
-        var w = new winMassMediaContact
-        {
-           
-        };
+        var w = new winMassMediaContact();
         // The ! only silences the null warning; it does not supply an owner.
         if (await w.ShowDialog<string>(this.parentW!) == "OK")
             Save(w, new MassMediaContact { outletId = (mediaList.SelectedItem as MassMedia).id });

@@ -39,8 +39,7 @@ public partial class ucRubrics : UserControl
         // Awaiting here means RetValue is read only after the dialog has closed.
         if (await input.ShowDialog<string>(parentW) == "OK")
         {
-            string res = input.RetValue;
-            HTTPUtils.PostRequest("media/rubrics", new Rubric { name = res });
+            HTTPUtils.PostRequest("media/rubrics", new Rubric { name = input.RetValue });
             LoadData();
         }
     }
@@ -53,8 +52,7 @@ public partial class ucRubrics : UserControl
             { Prompt = "Новое название рубрики", RetValue = r.name };
         if (await input.ShowDialog<string>(parentW) == "OK")
         {
-            string res = input.RetValue;
-            HTTPUtils.PutRequest("media/rubrics/" + r.id, new { name = res });
+            HTTPUtils.PutRequest("media/rubrics/" + r.id, new { name = input.RetValue });
             LoadData();
         }
     }

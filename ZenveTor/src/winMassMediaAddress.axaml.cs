@@ -7,7 +7,7 @@ public partial class winMassMediaAddress : Window
 {
     public winMassMediaAddress()
     {
-        InitializeComponent(true);
+        InitializeComponent();
     }
 
     public string name { get => txtName.Text; set => txtName.Text = value; }
