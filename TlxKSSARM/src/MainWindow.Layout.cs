@@ -49,7 +49,7 @@ public partial class MainWindow : Window
     private Button btnOutgoingReceipts = null!;
     private ComboBox cmbRegionCopyOut = null!;
     private Button btnOutgoingCopies = null!;
-    private TextBox txtNotificationJornal = null!;
+    private TextBox txtNotificationJournal = null!;
     private TextBox tlgTextJournal = null!;
     private RadioButton rb1 = null!;
     private RadioButton rb2 = null!;
@@ -306,15 +306,15 @@ public partial class MainWindow : Window
         Grid.SetRow(notification, 2);
         notification.Children.Add(new TextBlock { Text = "Адрес уведомления:" });
         // Read-only, because the journal tab only shows data.
-        txtNotificationJornal = Register(nameScope, new TextBox
+        txtNotificationJournal = Register(nameScope, new TextBox
         {
             Margin = new Thickness(5, -3, 0, 0),
             Padding = new Thickness(0),
             VerticalContentAlignment = VerticalAlignment.Top,
             IsReadOnly = true
-        }, "txtNotificationJornal");
-        txtNotificationJornal.Classes.Add("TlgText");
-        notification.Children.Add(txtNotificationJornal);
+        }, "txtNotificationJournal");
+        txtNotificationJournal.Classes.Add("TlgText");
+        notification.Children.Add(txtNotificationJournal);
         grid.Children.Add(notification);
 
         tlgTextJournal = Register(nameScope, new TextBox
