@@ -37,7 +37,7 @@ public partial class MainWindow : Window
     private TextBox txtNotification = null!;
     private TextBox tlgText = null!;
     private ComboBox cmbStateCopies = null!;
-    private ComboBox cmpPrint = null!;
+    private ComboBox cmbPrint = null!;
     private Button btnStateCopies = null!;
     private ComboBox cmbRegionReceipt = null!;
     private Button btnReceipt = null!;
@@ -215,11 +215,11 @@ public partial class MainWindow : Window
         copiesGrid.Children.Add(Place(ItemsComboBox(300, "Все сообщения", "Требуется копия", "Без копии"), 1, 3));
         var copiesPanel = CommandPanel();
         copiesPanel.Children.Add(new TextBlock { Text = "Печать:" });
-        // cmpPrint is the only registered print selector. The print combo boxes on the other
+        // cmbPrint is the only registered print selector. The print combo boxes on the other
         // journal tabs can be reached only through local references.
-        cmpPrint = Register(nameScope, ItemsComboBox(550, PrintItems), "cmpPrint");
-        cmpPrint.HorizontalAlignment = HorizontalAlignment.Left;
-        copiesPanel.Children.Add(cmpPrint);
+        cmbPrint = Register(nameScope, ItemsComboBox(550, PrintItems), "cmbPrint");
+        cmbPrint.HorizontalAlignment = HorizontalAlignment.Left;
+        copiesPanel.Children.Add(cmbPrint);
         btnStateCopies = Register(nameScope, new Button { Content = "Показать" }, "btnStateCopies");
         copiesPanel.Children.Add(btnStateCopies);
         copiesGrid.Children.Add(copiesPanel);
