@@ -14,8 +14,6 @@ namespace TlxKSSARM.Views
 {
     public partial class MainWindow : Window
     {
-        private static Action<object> v;
-
         public MainWindow()
         {
             InitializeComponent();
