@@ -197,10 +197,9 @@ public partial class MainWindow : Window
     {
         // Rows are recycled, so every branch must set a background, including Transparent in the
         // default branch; otherwise a reused row would keep the previous row's colour.
-        var item = ((jsonArchiveItem)e.Row.DataContext);
+        var item = (jsonArchiveItem)e.Row.DataContext;
         
-        var state_id = item.state_id;
-        switch(state_id)
+        switch(item.state_id)
         {
             case 7: case 9: e.Row.Background = Brushes.Aqua; break;
             case 6: e.Row.Background = Brushes.LightPink; break;
@@ -208,7 +207,6 @@ public partial class MainWindow : Window
             case 3: e.Row.Background = Brushes.LightGreen; break;
             default: e.Row.Background = Brushes.Transparent; break;
         }
-        return;
     }
 
     void tdgArchive_SelectionChanged(object? sender, TreeSelectionModelSelectionChangedEventArgs<jsonArchiveItem> e)
