@@ -123,7 +123,7 @@ public partial class MainWindow : Window
         }
         // Sending time, channel and costs stay nullable: an unsent message has no sending time or
         // channel, and child rows never set chanell_no or the costs, so those cells stay empty.
-        var source1 = new HierarchicalTreeDataGridSource<jsonArchiveItem>(source)
+        var treeSource = new HierarchicalTreeDataGridSource<jsonArchiveItem>(source)
         {
             Columns =
         {
@@ -178,17 +178,17 @@ public partial class MainWindow : Window
 
         };
         // Multiple selection lets staff select several rows and see their combined count and sum.
-        source1.RowSelection.SingleSelect = false;
-        source1.RowSelection.SelectionChanged += tdgArchive_SelectionChanged;
+        treeSource.RowSelection.SingleSelect = false;
+        treeSource.RowSelection.SelectionChanged += tdgArchive_SelectionChanged;
         // This runs on every load, so the handler is taken off first and the grid keeps one.
         tdgArchive.RowPrepared -= TdgArchive_RowPrepared;
         tdgArchive.RowPrepared += TdgArchive_RowPrepared;
-        tdgArchive.Source = source1;
+        tdgArchive.Source = treeSource;
         // The caption shows loaded/total counts, e.g. "Всего: 50/312, сумма: 6,000.00", because
         // the server can report more messages than it returned.
         txtTotal.Text = " Всего: "+resultMessage.messages.Count().ToString()+"/"+resultMessage.totalElements.ToString()+", сумма: "+totalsum.ToString("#,#0.00");
         // Focus is moved to the grid only when there are rows to navigate.
-        if (source1.Items.Count() > 0) {
+        if (treeSource.Items.Count() > 0) {
             tdgArchive.Focus();
         }
     }
