@@ -123,7 +123,7 @@ public partial class MainWindow : Window
         }
         // Sending time, channel and costs stay nullable: an unsent message has no sending time or
         // channel, and child rows never set chanell_no or the costs, so those cells stay empty.
-        var source1 = new HierarchicalTreeDataGridSource<jsonArchiveItem>(source)
+        var treeSource = new HierarchicalTreeDataGridSource<jsonArchiveItem>(source)
         {
             Columns =
         {
@@ -178,17 +178,17 @@ public partial class MainWindow : Window
 
         };
         // Multiple selection lets staff select several rows and see their combined count and sum.
-        source1.RowSelection.SingleSelect = false;
-        source1.RowSelection.SelectionChanged += tdgArchive_SelectionChanged;
+        treeSource.RowSelection.SingleSelect = false;
+        treeSource.RowSelection.SelectionChanged += tdgArchive_SelectionChanged;
         // This runs on every load, so the handler is taken off first and the grid keeps one.
         tdgArchive.RowPrepared -= TdgArchive_RowPrepared;
         tdgArchive.RowPrepared += TdgArchive_RowPrepared;
-        tdgArchive.Source = source1;
+        tdgArchive.Source = treeSource;
         // The caption shows loaded/total counts, e.g. "Всего: 50/312, сумма: 6,000.00", because
         // the server can report more messages than it returned.
         txtTotal.Text = " Всего: "+resultMessage.messages.Count().ToString()+"/"+resultMessage.totalElements.ToString()+", сумма: "+totalsum.ToString("#,#0.00");
         // Focus is moved to the grid only when there are rows to navigate.
-        if (source1.Items.Count() > 0) {
+        if (treeSource.Items.Count() > 0) {
             tdgArchive.Focus();
         }
     }
@@ -197,10 +197,9 @@ public partial class MainWindow : Window
     {
         // Rows are recycled, so every branch must set a background, including Transparent in the
         // default branch; otherwise a reused row would keep the previous row's colour.
-        var item = ((jsonArchiveItem)e.Row.DataContext);
+        var item = (jsonArchiveItem)e.Row.DataContext;
         
-        var state_id = item.state_id;
-        switch(state_id)
+        switch(item.state_id)
         {
             case 7: case 9: e.Row.Background = Brushes.Aqua; break;
             case 6: e.Row.Background = Brushes.LightPink; break;
@@ -208,7 +207,6 @@ public partial class MainWindow : Window
             case 3: e.Row.Background = Brushes.LightGreen; break;
             default: e.Row.Background = Brushes.Transparent; break;
         }
-        return;
     }
 
     void tdgArchive_SelectionChanged(object? sender, TreeSelectionModelSelectionChangedEventArgs<jsonArchiveItem> e)

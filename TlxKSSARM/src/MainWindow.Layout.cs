@@ -37,7 +37,7 @@ public partial class MainWindow : Window
     private TextBox txtNotification = null!;
     private TextBox tlgText = null!;
     private ComboBox cmbStateCopies = null!;
-    private ComboBox cmpPrint = null!;
+    private ComboBox cmbPrint = null!;
     private Button btnStateCopies = null!;
     private ComboBox cmbRegionReceipt = null!;
     private Button btnReceipt = null!;
@@ -49,7 +49,7 @@ public partial class MainWindow : Window
     private Button btnOutgoingReceipts = null!;
     private ComboBox cmbRegionCopyOut = null!;
     private Button btnOutgoingCopies = null!;
-    private TextBox txtNotificationJornal = null!;
+    private TextBox txtNotificationJournal = null!;
     private TextBox tlgTextJournal = null!;
     private RadioButton rb1 = null!;
     private RadioButton rb2 = null!;
@@ -215,11 +215,11 @@ public partial class MainWindow : Window
         copiesGrid.Children.Add(Place(ItemsComboBox(300, "Все сообщения", "Требуется копия", "Без копии"), 1, 3));
         var copiesPanel = CommandPanel();
         copiesPanel.Children.Add(new TextBlock { Text = "Печать:" });
-        // cmpPrint is the only registered print selector. The print combo boxes on the other
+        // cmbPrint is the only registered print selector. The print combo boxes on the other
         // journal tabs can be reached only through local references.
-        cmpPrint = Register(nameScope, ItemsComboBox(550, PrintItems), "cmpPrint");
-        cmpPrint.HorizontalAlignment = HorizontalAlignment.Left;
-        copiesPanel.Children.Add(cmpPrint);
+        cmbPrint = Register(nameScope, ItemsComboBox(550, PrintItems), "cmbPrint");
+        cmbPrint.HorizontalAlignment = HorizontalAlignment.Left;
+        copiesPanel.Children.Add(cmbPrint);
         btnStateCopies = Register(nameScope, new Button { Content = "Показать" }, "btnStateCopies");
         copiesPanel.Children.Add(btnStateCopies);
         copiesGrid.Children.Add(copiesPanel);
@@ -306,15 +306,15 @@ public partial class MainWindow : Window
         Grid.SetRow(notification, 2);
         notification.Children.Add(new TextBlock { Text = "Адрес уведомления:" });
         // Read-only, because the journal tab only shows data.
-        txtNotificationJornal = Register(nameScope, new TextBox
+        txtNotificationJournal = Register(nameScope, new TextBox
         {
             Margin = new Thickness(5, -3, 0, 0),
             Padding = new Thickness(0),
             VerticalContentAlignment = VerticalAlignment.Top,
             IsReadOnly = true
-        }, "txtNotificationJornal");
-        txtNotificationJornal.Classes.Add("TlgText");
-        notification.Children.Add(txtNotificationJornal);
+        }, "txtNotificationJournal");
+        txtNotificationJournal.Classes.Add("TlgText");
+        notification.Children.Add(txtNotificationJournal);
         grid.Children.Add(notification);
 
         tlgTextJournal = Register(nameScope, new TextBox
