@@ -126,7 +126,7 @@ public partial class MainWindow : Window
         {
             var regions = HTTPUtils.GetRequest<List<jsonRegion>>("locations/regions");
             cmbRegions.ItemsSource = regions;
-            // Index 0 of the pay queue list stands for all regions (MainWindow.4).
+            // Index 0 of the pay queue list stands for all regions (MainWindow.PayQueue.cs).
             var payRegions = new List<jsonRegion> { new jsonRegion { name = "Все регионы" } };
             payRegions.AddRange(regions);
             cmbPayQueueRegions.ItemsSource = payRegions;
