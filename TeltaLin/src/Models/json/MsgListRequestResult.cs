@@ -1,6 +1,6 @@
 namespace TeltaLin.Models.json {
     /// <summary>
-    /// Outer class serving only as a container for BillAbocharge.
+    /// Outer class of the message list reply; its members are declared in MsgListRequestResult.Messages.cs.
     /// </summary>
     public partial class MsgListRequestResult {
 
