@@ -2,7 +2,7 @@ namespace TeltaLin.Models.Oper {
     /// <summary>
     /// Town with its region, province and country names flattened in one row.
     /// </summary>
-    public class SomeTown {
+    public class TownInfo {
         public int town_id { get; set; }
         public string town_name { get; set; }
         public string town_attr { get; set; }
