@@ -1,6 +1,6 @@
 using System;
 
-namespace teltaLin.Models.Auth
+namespace TeltaLin.Models.Auth
 {
     public class LoginModule
     {
