@@ -80,10 +80,8 @@ public static class HTTPUtils
         Debug.WriteLine("PostRequest [" + addr + "] StatusCode: " + (int)response.StatusCode + " - " + response.StatusCode + ": " + response.ReasonPhrase);
         if (response.IsSuccessStatusCode)
         {
-            JsonContent orgResponseJSON = JsonContent.Create(response.Content);
             // Returns null if the body is JSON null.
-            T? mPage = JsonSerializer.Deserialize<T>(response.Content.ReadAsStream());
-            return mPage;
+            return JsonSerializer.Deserialize<T>(response.Content.ReadAsStream());
         }
         else
         {
@@ -122,9 +120,7 @@ public static class HTTPUtils
         Debug.WriteLine("GetRequest [" + addr + "] StatusCode: " + (int)response.StatusCode + " - " + response.StatusCode + ": " + response.ReasonPhrase);
         if (response.IsSuccessStatusCode)
         {
-            JsonContent orgResponseJSON = JsonContent.Create(response.Content);
-            T? mPage = JsonSerializer.Deserialize<T>(response.Content.ReadAsStream());
-            return mPage;
+            return JsonSerializer.Deserialize<T>(response.Content.ReadAsStream());
         }
         else
         {

@@ -113,7 +113,7 @@ namespace TeltaLin.Views
                     new TextColumn<jsonPayQueueItem, int>("Кассовый номер", x => (int)x.serial_no),
                     new TextColumn<jsonPayQueueItem, string>("Телефон", x => x.abonent_phone),
                     new TextColumn<jsonPayQueueItem, string>("Направление", x => x.tarif_name),
-                    new TextColumn<jsonPayQueueItem, DateTime>("Время создания", x => (DateTime)x.created),
+                    new TextColumn<jsonPayQueueItem, DateTime>("Время создания", x => x.created),
                     new TextColumn<jsonPayQueueItem, decimal?>("По тарифу", x => x.tarif_cost),
                     new TextColumn<jsonPayQueueItem, decimal?>("НДС", x => x.nds_cost),
                     new TextColumn<jsonPayQueueItem, decimal?>("Всего с НДС", x => x.full_cost)
@@ -193,11 +193,11 @@ namespace TeltaLin.Views
                 Columns =
                 {
                     new HierarchicalExpanderColumn<jsonPocketItem>(
-                        new TextColumn<jsonPocketItem, int>("id", x => (int)x.message_id),
+                        new TextColumn<jsonPocketItem, int>("id", x => x.message_id),
                         x => x.chunks),
                     new TextColumn<jsonPocketItem, int>("Кассовый номер", x => (int)x.serial_no),
                     new TextColumn<jsonPocketItem, string>("Направление", x => x.tarif_name),
-                    new TextColumn<jsonPocketItem, DateTime>("Время создания", x => (DateTime)x.created),
+                    new TextColumn<jsonPocketItem, DateTime>("Время создания", x => x.created),
                 }
             };
             pocket_source.RowSelection.SelectionChanged += RowSelection_SelectionChanged;

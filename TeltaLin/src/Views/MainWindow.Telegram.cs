@@ -46,7 +46,7 @@ public partial class MainWindow : Window
                 MsgCaption = "Ошибка",
                 Title = "Телеграммы"
             };
-            var tmp = infoWindow.ShowDialog(this);
+            infoWindow.ShowDialog(this);
             return;
         }
         txtAonPhone.Text = currentCallInfo.aonPhone;
@@ -106,7 +106,7 @@ public partial class MainWindow : Window
                 MsgCaption = "Ошибка",
                 Title = "Телеграммы"
             };
-            var tmp = infoWindow.ShowDialog(this);
+            infoWindow.ShowDialog(this);
             return;
         }
         currentCallInfo = null;
@@ -297,7 +297,6 @@ public partial class MainWindow : Window
         if (selItem != null)
         {
             selectedKinds.Add(selItem);
-            int ind = lbKindAvailable.SelectedIndex;
             // The option is added first so ShowAvailableKinds can test the new combination, and it
             // is removed again when that combination matches no service.
             if (!ShowAvailableKinds(selItem))
@@ -312,7 +311,7 @@ public partial class MainWindow : Window
         var tmp = tlxServices.Where(x => x.strkinds != catId && x.strkinds.Contains(catId)).ToList();
         var tmpServices = new List<TlxService>();
         var currentKinds = new List<string>();
-        currentKinds.Add(catId.ToString());
+        currentKinds.Add(catId);
          currentKinds.AddRange(selectedKinds.Select(item => item.svckind_id.ToString()));
         currentKinds.Sort();
         var lastTlxService = selectedTlxService;
