@@ -274,12 +274,12 @@ public partial class MainWindow : Window
         availableKinds = [];
         selectedKinds = [];
         selectedTlxService = null;
-        var tmpell = tmp.SelectMany(x => x.intKindList).ToList();
+        var serviceKindIds = tmp.SelectMany(x => x.intKindList).ToList();
         foreach (var item in tlxOptionsList)
         {
             // An option is offered when its id stands whole in a matching service's kind list, so
             // option 5 is not offered for a list that holds only 15.
-            if (tmpell.Contains(item.svckind_id))
+            if (serviceKindIds.Contains(item.svckind_id))
                 availableKinds.Add(item);
         }
         lbKindSelected.ItemsSource = selectedKinds;
@@ -349,11 +349,11 @@ public partial class MainWindow : Window
             return false;
         }
 
-        var tmpell = tmpServices.SelectMany(item => item.intKindList).ToList();
+        var serviceKindIds = tmpServices.SelectMany(item => item.intKindList).ToList();
         var selLine = selectedKinds.Select(item => item.svckind_id).ToList();
         foreach (var item in tlxOptionsList)
         {
-            if (tmpell.Contains(item.svckind_id) && !selLine.Contains(item.svckind_id))
+            if (serviceKindIds.Contains(item.svckind_id) && !selLine.Contains(item.svckind_id))
                 availableKinds.Add(item);
         }
         lbKindAvailable.ItemsSource = availableKinds;

@@ -64,7 +64,7 @@ public partial class MainWindow : Window
     //the service, selected to enroll the services for feeding ObservableCollections
     private TlxService selectedTlxService = null;
 
-    //id of the southGate, to route telex or advertisements
+    //id of the destination town, to route telex or advertisements
     private int townId = 0;
 
     /*
