@@ -64,7 +64,7 @@ public partial class MainWindow : Window
     //the service, selected to enroll the services for feeding ObservableCollections
     private TlxService selectedTlxService = null;
 
-    //id of the southGate, to route telex or advertisements
+    //id of the destination town, to route telex or advertisements
     private int townId = 0;
 
     /*
@@ -126,7 +126,7 @@ public partial class MainWindow : Window
         {
             var regions = HTTPUtils.GetRequest<List<jsonRegion>>("locations/regions");
             cmbRegions.ItemsSource = regions;
-            // Index 0 of the pay queue list stands for all regions (MainWindow.4).
+            // Index 0 of the pay queue list stands for all regions (MainWindow.PayQueue.cs).
             var payRegions = new List<jsonRegion> { new jsonRegion { name = "Все регионы" } };
             payRegions.AddRange(regions);
             cmbPayQueueRegions.ItemsSource = payRegions;

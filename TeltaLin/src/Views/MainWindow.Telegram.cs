@@ -46,7 +46,7 @@ public partial class MainWindow : Window
                 MsgCaption = "Ошибка",
                 Title = "Телеграммы"
             };
-            var tmp = infoWindow.ShowDialog(this);
+            infoWindow.ShowDialog(this);
             return;
         }
         txtAonPhone.Text = currentCallInfo.aonPhone;
@@ -106,7 +106,7 @@ public partial class MainWindow : Window
                 MsgCaption = "Ошибка",
                 Title = "Телеграммы"
             };
-            var tmp = infoWindow.ShowDialog(this);
+            infoWindow.ShowDialog(this);
             return;
         }
         currentCallInfo = null;
@@ -274,12 +274,12 @@ public partial class MainWindow : Window
         availableKinds = [];
         selectedKinds = [];
         selectedTlxService = null;
-        var tmpell = tmp.SelectMany(x => x.intKindList).ToList();
+        var serviceKindIds = tmp.SelectMany(x => x.intKindList).ToList();
         foreach (var item in tlxOptionsList)
         {
             // An option is offered when its id stands whole in a matching service's kind list, so
             // option 5 is not offered for a list that holds only 15.
-            if (tmpell.Contains(item.svckind_id))
+            if (serviceKindIds.Contains(item.svckind_id))
                 availableKinds.Add(item);
         }
         lbKindSelected.ItemsSource = selectedKinds;
@@ -297,7 +297,6 @@ public partial class MainWindow : Window
         if (selItem != null)
         {
             selectedKinds.Add(selItem);
-            int ind = lbKindAvailable.SelectedIndex;
             // The option is added first so ShowAvailableKinds can test the new combination, and it
             // is removed again when that combination matches no service.
             if (!ShowAvailableKinds(selItem))
@@ -312,7 +311,7 @@ public partial class MainWindow : Window
         var tmp = tlxServices.Where(x => x.strkinds != catId && x.strkinds.Contains(catId)).ToList();
         var tmpServices = new List<TlxService>();
         var currentKinds = new List<string>();
-        currentKinds.Add(catId.ToString());
+        currentKinds.Add(catId);
          currentKinds.AddRange(selectedKinds.Select(item => item.svckind_id.ToString()));
         currentKinds.Sort();
         var lastTlxService = selectedTlxService;
@@ -350,11 +349,11 @@ public partial class MainWindow : Window
             return false;
         }
 
-        var tmpell = tmpServices.SelectMany(item => item.intKindList).ToList();
+        var serviceKindIds = tmpServices.SelectMany(item => item.intKindList).ToList();
         var selLine = selectedKinds.Select(item => item.svckind_id).ToList();
         foreach (var item in tlxOptionsList)
         {
-            if (tmpell.Contains(item.svckind_id) && !selLine.Contains(item.svckind_id))
+            if (serviceKindIds.Contains(item.svckind_id) && !selLine.Contains(item.svckind_id))
                 availableKinds.Add(item);
         }
         lbKindAvailable.ItemsSource = availableKinds;
