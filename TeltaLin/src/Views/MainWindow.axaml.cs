@@ -45,11 +45,6 @@ public partial class MainWindow : Window
     //TLX services for available services
     private List<TlxService> tlxServices;
 
-    /// <summary>
-    /// Static, so it is shared by every MainWindow instance.
-    /// </summary>
-    private static Action<object> ar;
-
     //list of towns
     private List<TownName> townsList = new List<TownName>();
 
