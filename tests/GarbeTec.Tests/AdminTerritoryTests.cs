@@ -18,13 +18,13 @@ public class AdminTerritoryTests
         var win = Host(uc);
         string name = Unique("Территория");
         Press(uc, "btnAdd");
-        var d = Dialog<winTerritiryEdit>(win);
+        var d = Dialog<winTerritoryEdit>(win);
         Type(d, "txtName", name);
         d.SelectedTariff = d.TariffList.First(t => t.id == 2);
         Answer("OK");
         uc.FindControl<DataGrid>("dgTerritories")!.SelectedItem = Rows<jsonTerritory>(uc, "dgTerritories").Single(t => t.name == name);
         Press(uc, "btnEdit");
-        d = Dialog<winTerritiryEdit>(win);
+        d = Dialog<winTerritoryEdit>(win);
         Assert.Equal((name, 2), (d.territoryName, d.SelectedTariff.id));
         d.SelectedTariff = d.TariffList.First(t => t.id == 1);
         Answer("OK");

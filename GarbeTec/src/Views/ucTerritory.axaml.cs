@@ -53,7 +53,7 @@ public partial class
 
     private async void btnAdd_Click(object sender, RoutedEventArgs e)
     {
-        var w = new winTerritiryEdit();
+        var w = new winTerritoryEdit();
         // The tariff list is fetched again on each click, before the dialog opens.
         w.TariffList = HTTPUtils.GetRequest<List<jsonTarif>>("tariffs", "");
 
@@ -69,7 +69,7 @@ public partial class
 
     private async void btnEdit_Click(object sender, RoutedEventArgs e)
     {
-        var w = new winTerritiryEdit();
+        var w = new winTerritoryEdit();
         w.TariffList = HTTPUtils.GetRequest<List<jsonTarif>>("tariffs", "");
         var selected = dgTerritories.SelectedItem as jsonTerritory;
         w.territoryName = selected.name;

@@ -5,9 +5,9 @@ using GarbeTec.Models;
 
 namespace GarbeTec.Views
 {
-  public partial class winTerritiryEdit : Window
+  public partial class winTerritoryEdit : Window
   {
-    public winTerritiryEdit()
+    public winTerritoryEdit()
     {
       InitializeComponent();
     }
