@@ -64,7 +64,7 @@ namespace GarbeTec.Views
             this.Close("Exclude");
         }
         // обработчик кнопки Отмена
-        private void btnRefresh_Click(object sender, RoutedEventArgs e)
+        private void btnCancel_Click(object sender, RoutedEventArgs e)
         {
             this.Close("Cancel");
         }
