@@ -69,7 +69,7 @@ public class AdminReferenceTests
         Press(uc, "btnAdd");
         var d = Dialog<winProvinceEdit>(win);
         Type(d, "txtName", name);
-        Type(d, "txtName1", name + "ой");
+        Type(d, "txtNamePrint", name + "ой");
         Type(d, "txtTimeDiff", "5");
         Answer("OK");
         uc.FindControl<DataGrid>("dgProvince")!.SelectedItem = Rows<jsonProvince>(uc, "dgProvince").Single(p => p.name == name);

@@ -55,11 +55,11 @@ public partial class ucProvince : UserControl
     private async void btnEdit_Click(object? sender, RoutedEventArgs e)
     {
         var selected = dgProvince.SelectedItem as jsonProvince;
-        var w = new winProvinceEdit() { provName = selected.name, provName1 = selected.namePrint, timeDiff = selected.timeDiff?.ToString() };
+        var w = new winProvinceEdit() { provName = selected.name, provNamePrint = selected.namePrint, timeDiff = selected.timeDiff?.ToString() };
         var result = await w.ShowDialog<string>(parentW);
         if (result == "OK")
         {
-            HTTPUtils.PutRequest("locations/provinces/" + selected.id, new { name = w.provName, namePrint = w.provName1, timeDiff = int.TryParse(w.timeDiff, out var td) ? td : 0 });
+            HTTPUtils.PutRequest("locations/provinces/" + selected.id, new { name = w.provName, namePrint = w.provNamePrint, timeDiff = int.TryParse(w.timeDiff, out var td) ? td : 0 });
             btnRefresh_Click(null, null);
         }
     }
@@ -70,7 +70,7 @@ public partial class ucProvince : UserControl
         var result = await w.ShowDialog<string>(parentW);
         if (result == "OK")
         {
-            HTTPUtils.PostRequest("locations/provinces", new { countryId = (cmbCountry.SelectedItem as jsonCountry).id, name = w.provName, namePrint = w.provName1, timeDiff = int.TryParse(w.timeDiff, out var td) ? td : 0 });
+            HTTPUtils.PostRequest("locations/provinces", new { countryId = (cmbCountry.SelectedItem as jsonCountry).id, name = w.provName, namePrint = w.provNamePrint, timeDiff = int.TryParse(w.timeDiff, out var td) ? td : 0 });
             btnRefresh_Click(null, null);
         }
     }

@@ -19,10 +19,10 @@ public partial class winProvinceEdit : Window
         set => txtName.Text = value;
     }
 
-    public string provName1
+    public string provNamePrint
     {
-        get => txtName1.Text;
-        set => txtName1.Text = value;
+        get => txtNamePrint.Text;
+        set => txtNamePrint.Text = value;
     }
 
     /// <summary>
