@@ -79,8 +79,7 @@ namespace GarbeTec.DAO
             {
                 // Deserialization is case-sensitive by default, so the model property names or
                 // JsonPropertyName values must match the server exactly.
-                T? result = JsonSerializer.Deserialize<T>(response.Content.ReadAsStream());
-                return result;
+                return JsonSerializer.Deserialize<T>(response.Content.ReadAsStream());
             }
             else
             {
@@ -104,8 +103,7 @@ namespace GarbeTec.DAO
                 + " - " + response.StatusCode.ToString() + ": " + response.ReasonPhrase);
             if (response.IsSuccessStatusCode)
             {
-                T? result = JsonSerializer.Deserialize<T>(response.Content.ReadAsStream());
-                return result;
+                return JsonSerializer.Deserialize<T>(response.Content.ReadAsStream());
             }
             else
             {

@@ -67,7 +67,7 @@ public partial class ucCountries : UserControl
         };
 
         var result = await w.ShowDialog<string>(parentW);
-        if (result == ("OK"))
+        if (result == "OK")
          {
             HTTPUtils.PutRequest("locations/countries/" + (dgCountries.SelectedItem as jsonCountry)!.id, new { name = w.RetValue });
             LoadData();
@@ -85,7 +85,7 @@ public partial class ucCountries : UserControl
         };
 
         var result = await w.ShowDialog<string>(parentW);
-        if (result == ("OK"))
+        if (result == "OK")
          {
             HTTPUtils.PostRequest("locations/countries", new { name = w.RetValue });
             LoadData();

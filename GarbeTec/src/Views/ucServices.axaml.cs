@@ -69,7 +69,6 @@ public partial class ucServices : UserControl
             // before the optional kinds below are reloaded; the call at the end filters again once
             // they are set.
             cmbTlxCategory.SelectedIndex = 0;
-            tlxKindList = new List<jsonSvcKind>();
             tlxKindList = HTTPUtils.GetRequest<List<jsonSvcKind>>("bill/svckinds/tariff/" + TarifId + "/optional");
             lbKindAvailable.ItemsSource = tlxKindList;
 
@@ -104,7 +103,6 @@ public partial class ucServices : UserControl
                 // dropped.
                 if (Count == lsKinds.Count)
                     alExactTlxTypeServices.Add(item);
-                Count = 0;
             }
             lbServices.ItemsSource = alExactTlxTypeServices;
         }

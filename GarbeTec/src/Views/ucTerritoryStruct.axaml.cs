@@ -41,18 +41,18 @@ public partial class ucTerritoryStruct : UserControl
     }
     private async void btnAdd_Click(object? sender, RoutedEventArgs e)
     {
-        Window w = new winTerritoryStructEdit();
+        var w = new winTerritoryStructEdit();
         // Needs parentW set before any click.
         var result = await w.ShowDialog<string>(parentW);
         if (result == "Add")
-            SaveItems(w as winTerritoryStructEdit, false);
+            SaveItems(w, false);
     }
     private async void btnEdit_Click(object? sender, RoutedEventArgs e)
     {
-        Window w = new winTerritoryStructEdit();
+        var w = new winTerritoryStructEdit();
         var result = await w.ShowDialog<string>(parentW);
         if (result == "Exclude")
-            SaveItems(w as winTerritoryStructEdit, true);
+            SaveItems(w, true);
     }
     /// <summary>
     /// Adds the names chosen in the dialog to the selected territory, then shows its composition again.
