@@ -9,9 +9,9 @@ using GarbeTec.Models;
 
 namespace GarbeTec.Views;
 
-public partial class ucCatKInds : UserControl
+public partial class ucCatKinds : UserControl
 {
-    public ucCatKInds()
+    public ucCatKinds()
     {
         InitializeComponent();
     }
