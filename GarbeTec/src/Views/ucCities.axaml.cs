@@ -107,7 +107,7 @@ public partial class ucCities : UserControl
     /// <summary>
     /// Edit reads the selected row without a null check, relying on being enabled only here.
     /// </summary>
-    private void DataGrid_SelectionChanged_1(object sender, SelectionChangedEventArgs e)
+    private void DataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
         if (this.dgCities.SelectedItem != null)
         {

@@ -87,7 +87,7 @@ public partial class ucProvince : UserControl
         }
     }
 
-    private void DataGrid_SelectionChanged_1(object sender, SelectionChangedEventArgs e)
+    private void DataGrid_SelectionChanged(object sender, SelectionChangedEventArgs e)
     {
         // Edit and Delete read SelectedItem directly, so they stay enabled only while a row is
         // selected.
