@@ -8,8 +8,7 @@ using GarbeTec.Models;
 
 namespace GarbeTec.Views;
 
-public partial class
-    ucTerritory : UserControl
+public partial class ucTerritory : UserControl
 {
     /// <summary>
     /// Must be set before Add or Edit is clicked, because it is the owner window passed to
