@@ -1,4 +1,4 @@
-// Tlx2Server mass-media data (administration part 001): outlets with their addresses, contacts, rubrics,
+// Tlx2Server mass-media data: outlets with their addresses, contacts, rubrics,
 // release timings and blocks; internal rubrics; advert services, costs and fees; e-mail delivery
 // addresses, their send times and formatting templates; the broadcast journal. The parent is chosen with
 // a query parameter (outletId, tariffId, serviceId, deliveryAddressId); rows gain the names of what they refer to.
