@@ -53,11 +53,11 @@ public class OperatorJobTests
     static WindowTlxReview Create(MainWindow m, string text)
     {
         Type(m, "txtTlxText", text);
-        Click(C<Button>(m, "bntCreateTlx"));
+        Click(C<Button>(m, "btnCreateTlx"));
         return Dialog<WindowTlxReview>(m);
     }
 
-    static void Send(WindowTlxReview review) => Click(C<Button>(review, "bntSendTlx"));
+    static void Send(WindowTlxReview review) => Click(C<Button>(review, "btnSendTlx"));
 
     /// <summary>Shows a list tab (its Show button) and returns the message rows.</summary>
     static List<object> Show(MainWindow m, string button, string grid)
@@ -338,7 +338,7 @@ public class OperatorJobTests
         var m = SignIn();
         Register(m, "Д-1001");
         FindTown(m, "Химки");
-        Click(C<Button>(m, "bntCreateTlx"));
+        Click(C<Button>(m, "btnCreateTlx"));
         Click(C<Button>(Dialog<WindowTlxReview>(m), "btnCancel"));
         string credit = Unique(), advance = Unique();
         Type(m, "txtAddressee", "ПЕТРОВУ");

@@ -14,7 +14,7 @@ namespace TeltaLin.DAO
         private int _port;
         private bool _stopped = false;
         private byte[] byReadBuffer = new byte[BYTES_TO_READ];
-        public event DataRecievedDelegate DataReceived;
+        public event DataReceivedDelegate DataReceived;
         public event StateEventDelegate StateEvent;
         public event ErrorEventDelegate ErrorEvent;
 
@@ -30,7 +30,7 @@ namespace TeltaLin.DAO
             set { _stopped = value; }
         }
 
-        public delegate void DataRecievedDelegate(string data, string remotehost, int remoteport);
+        public delegate void DataReceivedDelegate(string data, string remotehost, int remoteport);
         public delegate void StateEventDelegate(string msg);
         public delegate void ErrorEventDelegate(string msg);
         /// <summary>

@@ -385,7 +385,7 @@ public partial class MainWindow : Window
                 cmbTlxCategory_SelectionChanged(sender, null);
         }
     }
-    public async void bntCreateTlx_click(object sender, RoutedEventArgs args)
+    public async void btnCreateTlx_click(object sender, RoutedEventArgs args)
     {
         // When no option combination was confirmed, the service is looked up by the category's
         // name, which assumes a single-kind service shares its category's name.

@@ -55,7 +55,7 @@ namespace TeltaLin.Views
             dgCharges.ItemsSource = _msg.bill_charge_details;
         }
 
-        public void bntSendTlx_click(object sender, RoutedEventArgs args)
+        public void btnSendTlx_click(object sender, RoutedEventArgs args)
         {
             switch (_msg.state.state.id)
             {
